@@ -1,0 +1,147 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+public class Coin : MonoBehaviour
+{
+	public int myFeeling;
+
+	public float radiusDrift = 10f;
+
+	public int multi;
+
+	public float driftY;
+
+	public int chapterCutoff;
+
+	public int chapterOnly = -1000;
+
+	private static int variation = 1;
+
+	private void Start()
+	{
+		int num = multi;
+		if (Globe.chapter != chapterOnly && chapterOnly != -1000)
+		{
+			transform.Translate(-9999f, 9999f, 0f);
+		}
+		StartCoroutine(FindMe(0.01f, num));
+	}
+
+	private IEnumerator FindMe(float waitTime, int i)
+	{
+		yield return new WaitForSeconds(waitTime);
+		if (!Globe.firstTime)
+		{
+			bool doIt = false;
+			if (Manage.currentCategory == -1000)
+			{
+				doIt = true;
+			}
+			while (!doIt)
+			{
+				if (CardHandle.theCards[myFeeling, i] != null)
+				{
+					GameObject card = CardHandle.theCards[myFeeling, i];
+					bool ex = Exception(i);
+					if (card.GetComponent<CardHandle>().aChoice == 0 && !ex)
+					{
+						SetupCard(card);
+						Globe.roomCards.Add(card);
+						doIt = true;
+					}
+				}
+				i++;
+				if (i > Globe.feelingCount[myFeeling])
+				{
+					doIt = true;
+					Debug.Log("..I guess there are no more high cards in this feeling stack? We either just got Card 13 (which is good) or we end up with nothing?!");
+				}
+			}
+		}
+		else
+		{
+			GameObject card2 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("cardA"));
+			SetupCard(card2);
+		}
+		transform.Translate(-1000f, 0f, 0f);
+	}
+
+	private bool Exception(int i)
+	{
+		bool result = false;
+		if (Globe.chapter < 3 && (i == 2 || i == 5 || i == 6))
+		{
+			result = true;
+		}
+		return result;
+	}
+
+	private void SetupCard(GameObject aCard)
+	{
+		aCard.GetComponent<CardHandle>().aChoice = 1;
+		aCard.GetComponent<CardHandle>().driftY = driftY;
+		aCard.GetComponent<CardHandle>().radiusDrift = radiusDrift;
+		aCard.GetComponent<tk2dSprite>().color = new Color(aCard.GetComponent<tk2dSprite>().color.r, aCard.GetComponent<tk2dSprite>().color.g, aCard.GetComponent<tk2dSprite>().color.b, 1f);
+		aCard.transform.position = base.transform.position;
+		aCard.transform.localScale = new Vector3(aCard.transform.localScale.x * 7f, aCard.transform.localScale.y * 7f, aCard.transform.localScale.z);
+		tk2dAnimatedSprite component = aCard.GetComponent<tk2dAnimatedSprite>();
+		string text = ChooseBubbleAnim();
+		if (component.GetClipByName(text) != null)
+		{
+			component.Play(text);
+		}
+		tk2dAnimatedSprite component2 = aCard.GetComponent<CardHandle>().myBorder.GetComponent<tk2dAnimatedSprite>();
+		string text2 = "bubbleBorder";
+		if (Manage.currentCategory == 0 || Manage.currentCategory == 3)
+		{
+			text2 = text2 + "_" + Manage.currentCategory + "_" + UnityEngine.Random.Range(1, 3);
+		}
+		if (component2.GetClipByName(text2) != null)
+		{
+			component2.Play(text2);
+		}
+		GameObject value = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("collectable_cardRadius"));
+		value.transform.position = aCard.transform.position;
+		value.transform.parent = aCard.transform;
+		value.transform.Translate(0f, 0f, -5f);
+		value.transform.localScale = new Vector3(radiusDrift, radiusDrift, 1f) * 0.27f;
+		float a = 0.03f;
+		if (Manage.currentCategory == 0 || Manage.currentCategory == 3)
+		{
+			a = 0.1f;
+		}
+		value.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, a);
+		aCard.GetComponent<CardHandle>().radiusIt = value;
+	}
+
+	private string ChooseBubbleAnim()
+	{
+		string text = "bubble";
+		string text2 = "1";
+		if (Manage.currentCategory == 3)
+		{
+			text2 = "3" + variation;
+			variation++;
+			if (variation > 5)
+			{
+				variation = 1;
+			}
+		}
+		if (Manage.currentCategory == 0)
+		{
+			text2 = "0" + variation;
+			variation++;
+			if (variation > 5)
+			{
+				variation = 1;
+			}
+		}
+		return text + text2;
+	}
+
+	private void Update()
+	{
+		transform.Rotate(0f, 1f, 0f);
+	}
+}
