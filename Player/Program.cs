@@ -1,0 +1,43 @@
+// The host: starts the game at level "cards" and plays one frame for each line of standard input:
+// KeyCode names pressed in that frame, "mouse X Y", "click", "type TEXT", or "wait N" (N frames with no input).
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Program
+{
+	public static int Main()
+	{
+		Scenes.Start();
+		string line;
+		while ((line = Console.ReadLine()) != null && !Engine.QuitRequested)
+		{
+			Play(line);
+		}
+		Engine.Frames(180);
+		return 0;
+	}
+
+	static void Play(string line)
+	{
+		string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) return;
+		if (words[0] == "wait")
+		{
+			Engine.Frames(int.Parse(words[1]));
+			return;
+		}
+		List<KeyCode> keys = new List<KeyCode>();
+		string text = null;
+		bool click = false;
+		for (int i = 0; i < words.Length; i++)
+		{
+			if (words[i] == "type") { text = line.Trim().Substring(5); break; }
+			else if (words[i] == "click") click = true;
+			else if (words[i] == "mouse") { Input.SetMouse(float.Parse(words[i + 1]), float.Parse(words[i + 2])); i += 2; }
+			else keys.Add((KeyCode)Enum.Parse(typeof(KeyCode), words[i], true));
+		}
+		Input.SetFrame(keys, text, click);
+		Engine.Frame();
+	}
+}
