@@ -1,5 +1,6 @@
 // The host: starts the game at level "cards" and plays one frame for each line of standard input:
-// KeyCode names pressed in that frame, "mouse X Y", "click", "type TEXT", or "wait N" (N frames with no input).
+// KeyCode names pressed in that frame, "mouse X Y", "click", "type TEXT", "wait N" (N frames with no input), or
+// "touch NAME": the player's body touches the nearest object of that name (there is no physics: OnTriggerEnter).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -27,6 +28,11 @@ public static class Program
 			Engine.Frames(int.Parse(words[1]));
 			return;
 		}
+		if (words[0] == "touch")
+		{
+			Touch(line.Trim().Substring(6));
+			return;
+		}
 		List<KeyCode> keys = new List<KeyCode>();
 		string text = null;
 		bool click = false;
@@ -38,6 +44,20 @@ public static class Program
 			else keys.Add((KeyCode)Enum.Parse(typeof(KeyCode), words[i], true));
 		}
 		Input.SetFrame(keys, text, click);
+		Engine.Frame();
+	}
+
+	static void Touch(string name)
+	{
+		GameObject body = GameObject.Find("capsule_controller");
+		Collider touched = null;
+		foreach (Collider c in UnityEngine.Object.FindObjectsOfType<Collider>())
+		{
+			if (c.name == name && (touched == null || Vector3.Distance(c.transform.position, body.transform.position) < Vector3.Distance(touched.transform.position, body.transform.position))) touched = c;
+		}
+		if (touched == null) touched = GameObject.Find(name).GetComponent<BoxCollider>();
+		touched.SendMessage("OnTriggerEnter", body.GetComponent<BoxCollider>());
+		body.SendMessage("OnTriggerEnter", touched);
 		Engine.Frame();
 	}
 }

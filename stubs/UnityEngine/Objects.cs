@@ -42,6 +42,11 @@ namespace UnityEngine
 		public static void DestroyObject(Object obj) { Destroy(obj); }
 		public static void DestroyImmediate(Object obj) { if (obj) Engine.DestroyNow(obj); }
 
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			return Engine.objects.SelectMany(g => g.components).OfType<T>().Where(c => !c.destroyed).ToArray();
+		}
+
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj as GameObject ?? ((Component)obj).gameObject;

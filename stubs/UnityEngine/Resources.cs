@@ -18,8 +18,8 @@ namespace UnityEngine
 		public static string Root = Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		// a text file is a TextAsset; NAME.prefab lists a prefab's children, one path a line, each optionally
-		// followed by a script and its field values ("door_full DoorOpen", "doorHold2 DoorChapter myChapter=2");
-		// anything else is a blank placeholder prefab (the art and sound are not shipped)
+		// followed by a component and its field values ("door_full DoorOpen", "doorHold2 DoorChapter myChapter=2",
+		// "door_base_2 UnityEngine.BoxCollider"); anything else is a blank placeholder prefab (the art and sound are not shipped)
 		public static Object Load(string path)
 		{
 			Object found;
