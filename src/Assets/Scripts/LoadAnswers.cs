@@ -118,6 +118,7 @@ public class LoadAnswers : MonoBehaviour {
 				
 					fullScreenTheyStartedFull = Screen.fullScreen;
 					GameObject obj = (GameObject) Instantiate(Resources.Load("MenuObject"));
+					DontDestroyOnLoad(obj);
 				
 					Globe.cardFirstPosition	= GameObject.Find("card_first_0").transform.position;
 					
@@ -125,6 +126,7 @@ public class LoadAnswers : MonoBehaviour {
 					Globe.totalFirstTime = false;
 					if (Manage.online == "amazon") {
 					 	GameObject net = (GameObject) Instantiate(Resources.Load("InternetConnectCheck"));
+					 	DontDestroyOnLoad(net);
 					 
 					 	net.GetComponent<InternetConnectCheck>().StartInternetConnectCheck();
 					}
