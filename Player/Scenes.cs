@@ -25,6 +25,14 @@ public static class Scenes
 		{
 			Place("spacebarTextMesh", 0f, 0f, Place("spacebar"));
 			Place("spacebar_alternativeTextMesh", 0f, 0f, Place("spacebar_alternative"));
+			// the Love, Hate and Wisdom decks; the Love/Hate and Wisdom slots beside the inventory bubble; collected cards wait at the left
+			for (int i = 0; i < 3; i++)
+			{
+				Place("card_first_" + i, -6f + i * 1.5f, -3f);
+				Place("feel_spot" + i, 1.5f, 2.8f - i * 0.9f);
+				Place("wisdom_spot" + i, 3f, 2.8f - i * 0.9f);
+			}
+			Place("card_ready_spot", -1f, 2.8f);
 			Place("manager_level").AddComponent<LoadAnswers>();
 		}
 		else if (level == "circle_score")

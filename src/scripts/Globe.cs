@@ -130,6 +130,9 @@ public class Globe {
 		collectStars = 0;
 		playerName = string.Empty;
 		noName = false;
+		PlatformerControllerJumping.height = 7f;
+		PlatformerControllerJumping.heightBoostCount = 0;
+		PlatformerControllerMovement.walkSpeed = 7f;
 		Application.LoadLevel("cards");
 	}
 }
