@@ -61,7 +61,9 @@ public static class Scenes
 		}
 		else if (level.StartsWith("room_"))
 		{
-			Body(0f, 0f);
+			// the view follows the body: the backgrounds' Paralax moves by the camera
+			GameObject body = Body(0f, 0f);
+			GameObject.Find("Main_Camera").transform.parent = body.transform;
 			Manager();
 			Place("guiClockHold").AddComponent<GuiRoom>();
 			Place("we_bar", -10f, 12f).AddComponent<WeBar>();

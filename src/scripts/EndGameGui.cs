@@ -96,6 +96,7 @@ public class EndGameGui : MonoBehaviour {
 					GUI.color = new Color (1f,0.3f,0.3f,1f);
 				}
 				GUI.Label (new Rect(Screen.width*textStartX,Screen.height*0.15f,Screen.width*0.5f, Screen.height*0.5f), "Play an alternate edition?", menuData);
+				GUI.color = new Color (0f,0f,0f,1f);
 			}
 			if (toggleMenuNum==1){
 				GUI.color = new Color (1f,0.3f,0.3f,textAlpha);
