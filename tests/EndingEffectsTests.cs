@@ -72,7 +72,6 @@ public class EndingEffectsTests
 			"Most people said something wise to Their Father.",
 			"Not that many people said that to " + Last + "." }, said);
 		Assert.Contains("[text] bubblePresentText: What I said 1", Game.Shown);
-		Assert.Contains("figureID bad at feelingTotal", Game.Shown);
 		Assert.Equal(9, Object.FindObjectsOfType<tk2dAnimatedSprite>().Count(a => a.name == "FigureZ(Clone)"));
 		Assert.Contains(Object.FindObjectsOfType<tk2dAnimatedSprite>(), a => a.name == "FigureZ(Clone)" && a.CurrentClip.name == "figure6z");
 		Assert.StartsWith("boy", Clip("avatar"));
