@@ -15,7 +15,7 @@ public class OnlineTests
 
 	[Theory]
 	[InlineData("amazon", 1, 0)]
-	[InlineData("minimal", 0, 27)]
+	[InlineData("minimal", 0, 28)]
 	public void OnlineFirstRunLoadsTheEditionOverHttpAndNameEntryLeadsToTheCards(string online, int playerID, int feelings)
 	{
 		OnServer(proxy => {

@@ -15,9 +15,10 @@ public class mono_gmail : MonoBehaviour {
 			MailMessage mail = new MailMessage(mailFrom, mailTo);
 			mail.Subject = "Rehearsals and Returns: " + count + " failed logs";
 			mail.Body = "LogPlayerAction failed " + count + " times.\nPlayer: " + Globe.playerName + " (ID " + Globe.playerID + ")\nEncounters: " + Globe.encounterCount + "\nEdition: " + Globe.editionActive;
-			SmtpClient smtp = new SmtpClient(smtpHost, smtpPort);
-			smtp.Timeout = 5000;
-			smtp.Send(mail);
+			using (SmtpClient smtp = new SmtpClient(smtpHost, smtpPort)) {
+				smtp.Timeout = 5000;
+				smtp.Send(mail);
+			}
 			Globe.UpdateTextReport("alert mail sent: " + count + " failed logs");
 		} catch (Exception e) {
 			Globe.UpdateTextReport("alert mail failed: " + e.Message);
