@@ -65,11 +65,15 @@ public static class Scenes
 			Manager();
 			Place("guiClockHold").AddComponent<GuiRoom>();
 			Place("we_bar", -10f, 12f).AddComponent<WeBar>();
-			Place("coinLove", 12f, 4f).AddComponent<Coin>();
-			Place("coinHate", 24f, 8f).AddComponent<Coin>().myFeeling = 1;
+			Place("coinLove", 12f, 4f).AddComponent<Coin>().driftY = 0.01f;
+			Coin hate = Place("coinHate", 24f, 8f).AddComponent<Coin>();
+			hate.myFeeling = 1;
+			hate.driftY = 0.01f;
 			Place("star", 18f, 6f).AddComponent<Star>();
 			Place("bouncer", 30f, -2f).AddComponent<Bouncer>();
-			Place("lift", 36f, -2f).AddComponent<LiftPlatform>().YLimit = 10f;
+			LiftPlatform lift = Place("lift", 36f, -2f).AddComponent<LiftPlatform>();
+			lift.YChange = 0.1f;
+			lift.YLimit = 10f;
 			Place("fallTrigger", 0f, -80f).AddComponent<TriggerPosition>().weSpotEnable = true;
 			Place("horizon", 0f, -20f).AddComponent<Horizon>().room = 1;
 			Place("clouds").AddComponent<CreateParalaxElements>().spriteType = 1;
