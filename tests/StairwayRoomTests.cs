@@ -93,7 +93,7 @@ public class StairwayRoomTests
 	public void StairwayDoorsTakeTheirFigureAndATakenDoorIsGreyedAndBlocked()
 	{
 		ToStairway();
-		Assert.Contains("[text] hallway_package(Clone)/TextMesh: Your Hilarious\\nUncle", Game.Shown);
+		Assert.Contains("[text] hallway_package(Clone)/TextMesh: Your Hilarious \\nUncle", Game.Shown);
 		tk2dAnimatedSprite opening = DoorOf(0).transform.parent.Find("door_full").GetComponent<tk2dAnimatedSprite>();
 		Game.Wait(10);
 		Assert.Null(opening.CurrentClip);
@@ -147,7 +147,7 @@ public class StairwayRoomTests
 		ToChapter(1);
 		ToRoom(5);
 		Assert.Equal("room_0", Application.loadedLevelName);
-		Assert.Contains("[text] bubbleOnly(Clone)/TextMesh: . . . Ada theInventor", Game.Shown);
+		Assert.Contains("[text] bubbleOnly(Clone)/TextMesh: . . . Ada the Inventor", Game.Shown);
 		float height = PlatformerControllerJumping.height;
 		GameObject card = CardHandle.theCards[0, 0];
 		We we = Object.FindObjectsOfType<We>()[0];
@@ -166,7 +166,7 @@ public class StairwayRoomTests
 		string said = CardHandle.togglePick.GetComponent<CardHandle>().myAnswer;
 		Game.Press(KeyCode.Space);
 		Assert.Equal(1, Globe.encounterCount);
-		Assert.Equal("Ada the\nInventor", Globe.encounterList[0].myFigure);
+		Assert.Equal("Ada the \nInventor", Globe.encounterList[0].myFigure);
 		Assert.Equal(said, Globe.encounterList[0].myResponse);
 		Assert.Contains("[guitext] guiResponse: Ada, " + char.ToLower(said[0]), Game.Shown);
 		Game.Wait(45);
@@ -350,14 +350,14 @@ public class StairwayRoomTests
 		Assert.Equal("Falling may look like death,\nbut it is progress.", Hint(goal));
 
 		Assert.Equal("Like they say...", Call(goal, "MentionPast", 1));
-		for (int i = 0; i < 6; i++) Globe.encounterList[i] = new EncounterObject(13, "Marta the\nPoet", "Yes.", i == 1 ? 2 : 0, 9, 1, "102", i, "room_0");
+		for (int i = 0; i < 6; i++) Globe.encounterList[i] = new EncounterObject(13, "Marta the \nPoet", "Yes.", i == 1 ? 2 : 0, 9, 1, "102", i, "room_0");
 		Globe.encounterCount = 6;
-		Assert.Equal("Earlier, you said\nsomething wise to\nMarta thePoet.", Call(goal, "MentionPast", 1));
-		Globe.encounterList[0] = new EncounterObject(12, "Captain\nBrand", "No.", 1, 8, 1, "6", 0, "room_1");
+		Assert.Equal("Earlier, you said\nsomething wise to\nMarta the Poet.", Call(goal, "MentionPast", 1));
+		Globe.encounterList[0] = new EncounterObject(12, "Captain \nBrand", "No.", 1, 8, 1, "6", 0, "room_1");
 		Globe.encounterCount = 1;
 		Manage.currentCategory = 1;
 		Manage.levelRangeBegin[1] = 3;
-		Assert.Equal("Earlier, you said\nsomething very mean to\nCaptainBrand.", Hint(goal));
+		Assert.Equal("Earlier, you said\nsomething very mean to\nCaptain Brand.", Hint(goal));
 		Call(goal, "FigureAsks");
 		Assert.Equal("What about me?", Said(goal, "bubbleFigure"));
 	}
