@@ -189,9 +189,12 @@ public class StairwayRoomTests
 		Game.Wait(45);
 		Game.Press(KeyCode.Return);
 		Game.Wait(2);
-		// the cards level moves on (job 5)
-		GameObject.Find("continueButton").GetComponent<ContinueButton>().ChangeState(true, 0f, true);
+		// the cards level: a card read, then on to the stairs
+		Game.Wait(200);
+		Game.Press(KeyCode.DownArrow);
+		Game.Press(KeyCode.Space);
 		Game.Wait(3);
+		Assert.Equal("stairway1", Application.loadedLevelName);
 		ToChapter(3);
 		ToRoom(20);
 		Assert.Equal("room_100z", Application.loadedLevelName);

@@ -15,6 +15,7 @@ namespace UnityEngine
 		internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static List<Routine> routines = new List<Routine>();
 		internal static List<Object> destroyQueue = new List<Object>();
+		internal static HashSet<string> gone = new HashSet<string>();
 		static Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 		static string pendingLevel;
 		static List<string> labels = new List<string>(), lastLabels = new List<string>();
@@ -45,6 +46,7 @@ namespace UnityEngine
 			behaviours.Clear();
 			routines.Clear();
 			destroyQueue.Clear();
+			gone.Clear();
 			pendingLevel = null;
 			labels.Clear();
 			lastLabels.Clear();
@@ -172,7 +174,8 @@ namespace UnityEngine
 
 		static GameObject CloneTree(GameObject original, string name, Transform parent, List<MonoBehaviour> made)
 		{
-			GameObject copy = new GameObject(name);
+			GameObject copy = new GameObject(name, false);
+			copy.scriptMade = true;
 			copy.placeholder = original.placeholder;
 			copy.tag = original.tag;
 			copy.transform.localPosition = original.transform.localPosition;
@@ -208,6 +211,7 @@ namespace UnityEngine
 				foreach (Component c in g.components) Forget(c);
 				g.destroyed = true;
 				objects.Remove(g);
+				if (g.scriptMade) gone.Add(g.name);
 				return;
 			}
 			Component comp = (Component)o;

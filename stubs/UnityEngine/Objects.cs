@@ -57,13 +57,13 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal List<Component> components = new List<Component>();
-		internal bool placeholder, kept, asset;
+		internal bool placeholder, kept, asset, scriptMade;
 		Transform objectTransform;
 
 		public string tag = "Untagged";
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, false) { }
+		public GameObject(string name) : this(name, false) { scriptMade = true; }
 		internal GameObject(string name, bool isAsset)
 		{
 			this.name = name;
@@ -129,7 +129,8 @@ namespace UnityEngine
 			{
 				if (!g.destroyed && g.name == name) return g;
 			}
-			return Engine.Placeholder(name, null);
+			// what a script made and destroyed is gone; a scene object no script made is a placeholder
+			return Engine.gone.Contains(name) ? null : Engine.Placeholder(name, null);
 		}
 
 		public static GameObject FindWithTag(string tag)
