@@ -171,11 +171,7 @@ public class EndingEffectsTests
 	// the way into a figure room: cards, the chapter score, the stairway's first door, the intertitle
 	static GameObject Room()
 	{
-		Game.ToCards();
-		Game.Press(KeyCode.DownArrow);
-		Game.Press(KeyCode.Space);
-		Game.Wait(120);
-		Game.Press(KeyCode.Space);
+		Game.ToStairway();
 		Game.Wait(120);
 		Game.Touch(GameObject.Find("door_base_2"));
 		Game.Wait(120);

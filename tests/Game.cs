@@ -83,6 +83,18 @@ public static class Game
 		Wait(120);
 	}
 
+	// on from the dealt cards the game's way: a wisdom card read, Space to circle_score, a key to stairway1
+	public static void ToStairway()
+	{
+		ToCards();
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Space);
+		Wait(40);
+		Press(KeyCode.Space);
+		Wait(2);
+		Assert.Equal("stairway1", Application.loadedLevelName);
+	}
+
 	public static void NoErrors()
 	{
 		Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));

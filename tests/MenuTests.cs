@@ -9,18 +9,6 @@ public class MenuTests
 		return GameObject.Find("MenuObject(Clone)").GetComponent<MenuGui>();
 	}
 
-	// the first run on to the stairway: a wisdom card read, the chapter score skipped by a key
-	static void ToStairway()
-	{
-		Game.ToCards();
-		Game.Press(KeyCode.DownArrow);
-		Game.Press(KeyCode.Space);
-		Game.Wait(60);
-		Game.Press(KeyCode.Space);
-		Game.Wait(60);
-		Assert.Equal("stairway1", Application.loadedLevelName);
-	}
-
 	// what a room leaves: the collected cards waiting to be chosen, the inventory let go; then the game loads "cards"
 	static void FromRoom(params GameObject[] collected)
 	{
@@ -158,7 +146,7 @@ public class MenuTests
 	[Fact]
 	public void EscapeOpensAndClosesBothMenusAndThePauseMenuRestarts()
 	{
-		ToStairway();
+		Game.ToStairway();
 		Camera menuCamera = GameObject.Find("Camera_Menu").GetComponent<Camera>();
 		Game.Press(KeyCode.Escape);
 		Assert.Equal(1, MenuGui.menuGui);
@@ -178,7 +166,7 @@ public class MenuTests
 	[Fact]
 	public void PauseMenuByMouseLightsTheHoveredButtonClosesOnXAndQuitsOnQuit()
 	{
-		ToStairway();
+		Game.ToStairway();
 		Camera menuCamera = GameObject.Find("Camera_Menu").GetComponent<Camera>();
 		MeshRenderer textX = GameObject.Find("text_X").GetComponent<MeshRenderer>();
 		MeshRenderer textQuit = GameObject.Find("text_quit").GetComponent<MeshRenderer>();

@@ -6,17 +6,6 @@ using Xunit;
 // jobs 6-10: the chapter score, the stairway of doors, the intertitle, a room with a figure and the conversation rooms
 public class StairwayRoomTests
 {
-	// the game's way to the stairs: the dealt cards, Space to circle_score, a key to stairway1
-	static void ToStairway()
-	{
-		Game.ToCards();
-		Game.Press(KeyCode.DownArrow);
-		Game.Press(KeyCode.Space);
-		Game.Wait(40);
-		Game.Press(KeyCode.Space);
-		Game.Wait(2);
-	}
-
 	// a figure's door (there are two runs of packages: the nearer one)
 	static GameObject DoorOf(int figure)
 	{
@@ -92,7 +81,7 @@ public class StairwayRoomTests
 	[Fact]
 	public void StairwayDoorsTakeTheirFigureAndATakenDoorIsGreyedAndBlocked()
 	{
-		ToStairway();
+		Game.ToStairway();
 		Assert.Contains("[text] hallway_package(Clone)/TextMesh: Your Hilarious \\nUncle", Game.Shown);
 		tk2dAnimatedSprite opening = DoorOf(0).transform.parent.Find("door_full").GetComponent<tk2dAnimatedSprite>();
 		Game.Wait(10);
@@ -127,7 +116,7 @@ public class StairwayRoomTests
 	[Fact]
 	public void IntertitleShowsTheTitleThenLoadsTheRoom()
 	{
-		ToStairway();
+		Game.ToStairway();
 		Enter(DoorOf(0));
 		Assert.Contains("[text] intertitle: Meanwhile.", Game.Shown);
 		Assert.Equal(1, Globe.cycle);
@@ -143,7 +132,7 @@ public class StairwayRoomTests
 	[Fact]
 	public void RoomWithAFigureTakesTheSaidCardAndGoesToTheCards()
 	{
-		ToStairway();
+		Game.ToStairway();
 		ToChapter(1);
 		ToRoom(5);
 		Assert.Equal("room_0", Application.loadedLevelName);
@@ -181,7 +170,7 @@ public class StairwayRoomTests
 	[Fact]
 	public void ConversationRoomTalksOfThePastThenTakesTheCard()
 	{
-		ToStairway();
+		Game.ToStairway();
 		ToRoom(0);
 		ToInventory();
 		Game.Press(KeyCode.DownArrow);
@@ -232,7 +221,7 @@ public class StairwayRoomTests
 	[Fact]
 	public void FigureDoorsNameTheirRoomsInTurnAndTheFifthTopsUpTheJump()
 	{
-		ToStairway();
+		Game.ToStairway();
 		string[] rooms = new string[5];
 		for (int i = 0; i < 5; i++)
 		{
@@ -252,7 +241,7 @@ public class StairwayRoomTests
 	[Fact]
 	public void ChapterDoorsShowTheirStateAndTheLastDoorLeadsToTheEnd()
 	{
-		ToStairway();
+		Game.ToStairway();
 		ToChapter(1);
 		Enter(ChapterDoor(2));
 		Assert.Equal("circle_score", Application.loadedLevelName);
@@ -290,7 +279,7 @@ public class StairwayRoomTests
 	[Fact]
 	public void TheStairsAreEndlessAndTooLongOnThemLeadsToTheScore()
 	{
-		ToStairway();
+		Game.ToStairway();
 		Transform body = GameObject.Find("capsule_controller").transform;
 		float run = 5 * 11.55f;
 		body.position = new Vector3(40f, -1.5f * run, 0f);
@@ -341,7 +330,7 @@ public class StairwayRoomTests
 	[Fact]
 	public void FigureHintsTurnAndMentionThePast()
 	{
-		ToStairway();
+		Game.ToStairway();
 		ToRoom(0);
 		Goal goal = GameObject.Find("goal(Clone)").GetComponent<Goal>();
 		string[] hints = Enumerable.Range(0, 7).Select(i => Hint(goal)).ToArray();
@@ -370,7 +359,7 @@ public class StairwayRoomTests
 	[Fact]
 	public void CoinsSkipTheExceptedAndTakenCards()
 	{
-		ToStairway();
+		Game.ToStairway();
 		ToRoom(0);
 		Coin[] coins = new Coin[4];
 		int[] from = { 0, 2, 5, 0 };
@@ -393,7 +382,7 @@ public class StairwayRoomTests
 	[Fact]
 	public void StarsCountToTheThreshold()
 	{
-		ToStairway();
+		Game.ToStairway();
 		ToRoom(0);
 		Star[] stars = Enumerable.Range(0, 11).Select(i => Scenes.Place("star" + i, 40f + i, 6f).AddComponent<Star>()).ToArray();
 		stars[10].isActive = false;
@@ -416,7 +405,7 @@ public class StairwayRoomTests
 	[Fact]
 	public void FallsRespawnAndBouncersAndLiftsMoveTheBody()
 	{
-		ToStairway();
+		Game.ToStairway();
 		ToRoom(0);
 		Transform body = GameObject.Find("capsule_controller").transform;
 		Vector3 spot = GameObject.Find("we_bar").transform.position + new Vector3(0f, -2f, 0f);
