@@ -89,7 +89,7 @@ namespace UnityEngine
 			foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
 			{
 				Type ft = f.FieldType;
-				if (f.GetValue(c) == null && ft.IsClass && ft.IsSerializable && !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null && ft != typeof(string))
+				if (f.GetValue(c) == null && ft.IsClass && ft.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null && ft != typeof(string))
 				{
 					f.SetValue(c, Activator.CreateInstance(ft));
 				}
