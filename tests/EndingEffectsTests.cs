@@ -229,6 +229,7 @@ public class EndingEffectsTests
 		Game.Wait(60);
 		float y = GameObject.Find("anim").transform.position.y;
 		Assert.Equal(10, Object.FindObjectsOfType<BackgroundOne>().Count(r => Mathf.Abs(r.transform.position.y - y) <= 10f));
+		Assert.NotEmpty(All<Wallpaper>("wallPattern1(Clone)"));
 		Assert.All(All<Wallpaper>("wallPattern1(Clone)"), w => Assert.InRange(w.transform.position.y - y, -48.1f, 55f));
 		Game.NoErrors();
 	}
@@ -274,7 +275,8 @@ public class EndingEffectsTests
 		Assert.Equal(letGo, sound == null);
 	}
 
-	// FadeDown (and back up with FadeUp) on each kind of part: sprite with text, GUI texture, GUI text, text mesh, mesh, animated sprite
+	// FadeDown on each kind of part: sprite with text, GUI texture, GUI text, text mesh, mesh, animated sprite; and back up
+	// with FadeUp on the two kinds its callers fade up (sprite with text, GUI texture)
 	[Theory]
 	[InlineData(0)]
 	[InlineData(1)]
@@ -291,6 +293,7 @@ public class EndingEffectsTests
 		down.InitIt(0.05f, 10, type, 0.5f);
 		Game.Wait(40);
 		Assert.True(Alpha(part, type) <= 0f && down == null);
+		if (type > 1) return;
 		FadeUp up = part.AddComponent<FadeUp>();
 		up.InitIt(0.05f, 10, type, 0.5f, 0.8f);
 		Game.Wait(40);

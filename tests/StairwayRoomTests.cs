@@ -208,6 +208,7 @@ public class StairwayRoomTests
 		Game.Press(KeyCode.Space);
 		Game.Wait(1);
 		Assert.Equal(2, Globe.encounterCount);
+		Assert.NotEmpty(Globe.displayAnswer);
 		Assert.Contains("[gui] " + Globe.displayAnswer.Replace("\n", "\\n"), Game.Shown);
 		Game.Wait(70);
 		Game.Press(KeyCode.Space);
@@ -286,6 +287,7 @@ public class StairwayRoomTests
 		Game.Wait(5);
 		Assert.All(Manage.packageStack, p => Assert.InRange(p.transform.position.y - body.position.y, -run, run));
 		Assert.Contains(Manage.packageStack, p => p.transform.position.y < body.position.y - run / 2f);
+		Assert.NotEmpty(Object.FindObjectsOfType<Wallpaper>());
 		Assert.All(Object.FindObjectsOfType<Wallpaper>(), w => Assert.InRange(w.transform.position.y - body.position.y, -60f, 70f));
 
 		body.position = new Vector3(1000f, -2000f, 0f);
@@ -422,7 +424,7 @@ public class StairwayRoomTests
 		PlatformerController controller = body.GetComponent<PlatformerController>();
 		Game.Touch(GameObject.Find("bouncer"));
 		float top = spot.y;
-		for (int i = 0; i < 90; i++, Game.Wait(1)) top = Mathf.Max(top, body.position.y);
+		for (int i = 0; i < 90; i++, Game.Wait(1)) top = System.Math.Max(top, body.position.y);
 		Assert.InRange(top - spot.y, 0.9f * PlatformerControllerJumping.height, PlatformerControllerJumping.height);
 		Assert.Equal(spot.y, body.position.y);
 		Assert.False(controller.jump.jumping);

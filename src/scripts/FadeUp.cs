@@ -36,17 +36,6 @@ private float maxAlpha = 1.0f;
 				}
 			} else if (myType==1){
 				GetComponent<GUITexture>().color = new Color(myColor,myColor,myColor,tAlpha);
-			} else if (myType==2){
-				GetComponent<GUIText>().material.color = new Color(myColor,myColor,myColor,tAlpha);
-			} else if (myType==3){
-				Color c = GetComponent<tk2dTextMesh>().color;
-				GetComponent<tk2dTextMesh>().color = new Color(c.r,c.g,c.b,tAlpha);
-				GetComponent<tk2dTextMesh>().Commit();
-			} else if (myType==4){
-				GetComponent<MeshRenderer>().material.color = new Color(myColor,myColor,myColor,tAlpha);
-			} else if (myType==5){
-				Color c = GetComponent<tk2dAnimatedSprite>().color;
-				GetComponent<tk2dAnimatedSprite>().color = new Color(c.r,c.g,c.b,tAlpha);
 			}
 			if (tAlpha>=maxAlpha) {
 				DestroyObject(this);

@@ -97,7 +97,6 @@ public class Server
 		string target = parts[1];
 
 		int length = 0;
-		bool expectContinue = false;
 		foreach (var line in lines.Skip(1))
 		{
 			int colon = line.IndexOf(':');
@@ -110,13 +109,6 @@ public class Server
 				if (!int.TryParse(value, out length) || length < 0 || length > MaxBody)
 					return Reply.Text(400, "bad Content-Length");
 			}
-			else if (name.Equals("Expect", StringComparison.OrdinalIgnoreCase) && value.Equals("100-continue", StringComparison.OrdinalIgnoreCase))
-				expectContinue = true;
-		}
-		if (expectContinue && length > 0)
-		{
-			var go = Encoding.ASCII.GetBytes("HTTP/1.1 100 Continue\r\n\r\n");
-			stream.Write(go, 0, go.Length);
 		}
 		var body = new byte[length];
 		input.ReadExactly(body);

@@ -35,16 +35,12 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1f;
-		public bool useGravity = true;
-		public bool isKinematic;
 
-		public void AddForce(Vector3 force) { velocity = velocity + force / mass * Time.fixedDeltaTime; }
+		public void AddForce(Vector3 force) { velocity = velocity + force * Time.fixedDeltaTime; }
 
 		internal override void Step()
 		{
-			if (isKinematic) return;
-			if (useGravity) velocity.y -= 9.81f * Time.fixedDeltaTime;
+			velocity.y -= 9.81f * Time.fixedDeltaTime;
 			transform.position = transform.position + velocity * Time.fixedDeltaTime;
 		}
 	}
@@ -73,7 +69,6 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public static class AudioListener
@@ -146,7 +141,6 @@ namespace UnityEngine
 					{
 						best = dz;
 						hit.collider = b;
-						hit.point = new Vector3(ray.origin.x, ray.origin.y, c.z);
 					}
 				}
 			}
@@ -207,7 +201,6 @@ namespace UnityEngine
 		}
 
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && click; }
 
 		public static bool GetButtonDown(string button)
@@ -224,7 +217,6 @@ namespace UnityEngine
 			if (keys.Contains(KeyCode.LeftArrow) || keys.Contains(KeyCode.A)) v -= 1f;
 			return v;
 		}
-		public static float GetAxis(string axis) { return GetAxisRaw(axis); }
 
 		// host API: the input of the coming frame
 		public static void SetFrame(IEnumerable<KeyCode> pressed, string text, bool mouseClick)

@@ -113,7 +113,6 @@ namespace UnityEngine
 			return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value)
 		{
 			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray())
@@ -158,7 +157,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 
@@ -191,7 +189,6 @@ namespace UnityEngine
 		internal override void Cloned() { started = false; }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
-		public void StopAllCoroutines() { Engine.routines.RemoveAll(r => r.owner == this); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 

@@ -82,7 +82,6 @@ namespace UnityEngine
 		public string error { get { return failure; } }
 		public bool isDone { get { return done; } }
 		public float uploadProgress { get { return done ? 1f : 0f; } }
-		public float progress { get { return done ? 1f : 0f; } }
 
 		public WWW(string url) : this(url, null) { }
 		public WWW(string url, WWWForm form)
