@@ -1,8 +1,10 @@
 // The host: starts the game at level "cards" and plays one frame for each line of standard input:
 // KeyCode names pressed in that frame, "mouse X Y", "click", "type TEXT", "wait N" (N frames with no input), or
-// "touch NAME": the player's body touches the nearest object of that name (there is no physics: OnTriggerEnter).
+// "touch NAME" or "touch PARENT/NAME": the player's body touches the nearest object of that name (there is no physics:
+// OnTriggerEnter).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static class Program
@@ -47,15 +49,24 @@ public static class Program
 		Engine.Frame();
 	}
 
-	static void Touch(string name)
+	// NAME, or PARENT/NAME: the nearest collider of that name (under a parent of that name), else the scene object
+	static void Touch(string path)
 	{
+		int slash = path.LastIndexOf('/');
+		string name = path.Substring(slash + 1);
 		GameObject body = GameObject.Find("capsule_controller");
 		Collider touched = null;
 		foreach (Collider c in UnityEngine.Object.FindObjectsOfType<Collider>())
 		{
-			if (c.name == name && (touched == null || Vector3.Distance(c.transform.position, body.transform.position) < Vector3.Distance(touched.transform.position, body.transform.position))) touched = c;
+			if (c.name == name && (slash < 0 || (c.transform.parent != null && c.transform.parent.name == path.Substring(0, slash))) && (touched == null || Vector3.Distance(c.transform.position, body.transform.position) < Vector3.Distance(touched.transform.position, body.transform.position))) touched = c;
 		}
-		if (touched == null) touched = GameObject.Find(name).GetComponent<BoxCollider>();
+		Transform scene = touched == null && slash < 0 ? UnityEngine.Object.FindObjectsOfType<Transform>().FirstOrDefault(t => t.name == name) : null;
+		if (scene != null) touched = scene.GetComponent<BoxCollider>();
+		if (touched == null)
+		{
+			Engine.Log("[touch] nothing called " + path + " is here");
+			return;
+		}
 		touched.SendMessage("OnTriggerEnter", body.GetComponent<BoxCollider>());
 		body.SendMessage("OnTriggerEnter", touched);
 		Engine.Frame();

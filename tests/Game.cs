@@ -34,12 +34,25 @@ public static class Game
 	// a new game: every script's static state as at launch, the engine reset, level "cards" loaded
 	public static void Start(string online = "offline", int seed = 1)
 	{
+		Launch(online, seed);
+		Scenes.Start();
+	}
+
+	static void Launch(string online, int seed)
+	{
 		foreach (KeyValuePair<FieldInfo, object> f in launch) f.Key.SetValue(null, Copy(f.Value));
 		Manage.online = online;
 		UnityEngine.Random.seed = seed;
 		screen = new StringWriter();
 		Engine.Output = screen;
-		Scenes.Start();
+	}
+
+	// a new game run by the Player itself, offline, from these lines of input
+	public static void Play(params string[] input)
+	{
+		Launch("offline", 1);
+		Console.SetIn(new StringReader(string.Join("\n", input)));
+		Program.Main();
 	}
 
 	public static void Wait(int frames) { Engine.Frames(frames); }

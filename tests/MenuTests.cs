@@ -199,7 +199,7 @@ public class MenuTests
 		Game.Press(KeyCode.LeftArrow);
 		Assert.Same(first, CardHandle.togglePick);
 		Assert.Equal(first.GetComponent<CardHandle>().myAnswer, CardHandle.bubbleResponseText.text);
-		Assert.EndsWith("[text] spacebar/spacebarTextMesh: Keep that one.\n", Game.Shown.Replace("\r", ""));
+		Assert.Contains("[text] spacebar/spacebarTextMesh: Keep that one.", Game.Shown);
 		Game.Wait(20);
 		Assert.True(first.GetComponent<CardHandle>().myBorder.GetComponent<tk2dSprite>().color.a < 0.5f);
 		Game.Press(KeyCode.Space);
@@ -233,8 +233,9 @@ public class MenuTests
 		Assert.Equal("stairway1", Application.loadedLevelName);
 
 		FromRoom();
+		int shown = Game.Shown.Length;
 		Game.Press(KeyCode.UpArrow);
-		Assert.EndsWith("[text] spacebar/spacebarTextMesh: Done reading. Move on.\n", Game.Shown.Replace("\r", ""));
+		Assert.Contains("[text] spacebar/spacebarTextMesh: Done reading. Move on.", Game.Shown.Substring(shown));
 		Game.Press(KeyCode.Space);
 		Game.Wait(1);
 		Assert.Equal("stairway1", Application.loadedLevelName);

@@ -14,6 +14,7 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material = new Material();
+		internal bool? shownBefore; // as the screen last printed it, for a scene object
 
 		internal override void Cloned() { material = new Material { color = material.color }; }
 	}
@@ -47,9 +48,20 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float depth;
+		float order;
 		public float orthographicSize = 5f;
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
+
+		// a camera with a greater depth is drawn over the others: the screen says when one comes to the front or goes back
+		public float depth
+		{
+			get { return order; }
+			set
+			{
+				if (value != order) Engine.Log("[camera] " + name + (value > order ? ": to the front" : ": back") + " (depth " + value + ")");
+				order = value;
+			}
+		}
 
 		// orthographic: the ray starts where the screen point falls on the camera's view, looking along z
 		public Ray ScreenPointToRay(Vector3 p)

@@ -92,6 +92,15 @@ namespace UnityEngine
 				if (labels.Count == 0) Log("[gui] (none)");
 				lastLabels = new List<string>(labels);
 			}
+			// a scene object (not one a script made) shown or hidden since the frame before
+			foreach (GameObject g in objects.Where(o => !o.scriptMade))
+			{
+				foreach (Renderer r in g.GetComponents<Renderer>())
+				{
+					if (r.shownBefore.HasValue && r.shownBefore != r.enabled) Log((r.enabled ? "[shown] " : "[hidden] ") + g.name);
+					r.shownBefore = r.enabled;
+				}
+			}
 			foreach (Object o in destroyQueue.ToArray()) DestroyNow(o);
 			destroyQueue.Clear();
 			if (pendingLevel != null) DoLoadLevel();
