@@ -53,14 +53,14 @@ public static class Program
 	static void Touch(string path)
 	{
 		int slash = path.LastIndexOf('/');
-		string name = path.Substring(slash + 1);
+		string name = path.Substring(slash + 1), parent = slash < 0 ? null : path.Substring(0, slash);
 		GameObject body = GameObject.Find("capsule_controller");
 		Collider touched = null;
 		foreach (Collider c in UnityEngine.Object.FindObjectsOfType<Collider>())
 		{
-			if (c.name == name && (slash < 0 || (c.transform.parent != null && c.transform.parent.name == path.Substring(0, slash))) && (touched == null || Vector3.Distance(c.transform.position, body.transform.position) < Vector3.Distance(touched.transform.position, body.transform.position))) touched = c;
+			if (c.name == name && (parent == null || (c.transform.parent != null && c.transform.parent.name == parent)) && (touched == null || Vector3.Distance(c.transform.position, body.transform.position) < Vector3.Distance(touched.transform.position, body.transform.position))) touched = c;
 		}
-		Transform scene = touched == null && slash < 0 ? UnityEngine.Object.FindObjectsOfType<Transform>().FirstOrDefault(t => t.name == name) : null;
+		Transform scene = touched == null && parent == null ? UnityEngine.Object.FindObjectsOfType<Transform>().FirstOrDefault(t => t.name == name) : null;
 		if (scene != null) touched = scene.GetComponent<BoxCollider>();
 		if (touched == null)
 		{

@@ -195,11 +195,12 @@ public class MenuTests
 		Assert.True(Vector3.Distance(new Vector3(-1f, 2.8f, -0.1f), first.transform.position) < 0.02f);
 		Assert.True(Vector3.Distance(new Vector3(-1f, 1.9f, -0.1f), second.transform.position) < 0.02f);
 		Assert.Equal("weBarWait", GameObject.Find("we_bar").GetComponent<tk2dAnimatedSprite>().CurrentClip.name);
+		int picked = Game.Shown.Length;
 		Game.Press(KeyCode.UpArrow);
 		Game.Press(KeyCode.LeftArrow);
 		Assert.Same(first, CardHandle.togglePick);
 		Assert.Equal(first.GetComponent<CardHandle>().myAnswer, CardHandle.bubbleResponseText.text);
-		Assert.Contains("[text] spacebar/spacebarTextMesh: Keep that one.", Game.Shown);
+		Assert.Contains("[text] spacebar/spacebarTextMesh: Keep that one.", Game.Shown.Substring(picked));
 		Game.Wait(20);
 		Assert.True(first.GetComponent<CardHandle>().myBorder.GetComponent<tk2dSprite>().color.a < 0.5f);
 		Game.Press(KeyCode.Space);
