@@ -108,7 +108,7 @@ public static class Scenes
 			Place("duplicate").AddComponent<MovieDuplicate>();
 			Place("controls").AddComponent<Movie_controlgui>();
 		}
-		else if (level == "theEnd")
+		else if (level == "theEnd" || level == "twitter")
 		{
 			Place("endMenu").AddComponent<EndGameGui>();
 		}

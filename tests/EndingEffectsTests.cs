@@ -119,6 +119,12 @@ public class EndingEffectsTests
 		Assert.Contains("bad date when sorting middle group: Baron\nGrey", Game.Shown);
 		Assert.Equal(11, Credits().Length);
 		Assert.Equal("twitter", Application.loadedLevelName);
+		Game.Wait(2);
+		Assert.Contains("[gui] Tweet one of your interactions?  (colour 1,0.3,0.3", Game.Shown);
+		Game.Press(KeyCode.DownArrow);
+		Game.Press(KeyCode.Return);
+		Game.Wait(1);
+		Assert.Equal("cards", Application.loadedLevelName);
 	}
 
 	[Fact]
