@@ -40,7 +40,7 @@ public static class Program
 		bool click = false;
 		for (int i = 0; i < words.Length; i++)
 		{
-			if (words[i] == "type") { text = line.Trim().Substring(5); break; }
+			if (words[i] == "type") { text = line.Trim().Substring(line.Trim().IndexOf("type") + 4).TrimStart(); break; }
 			else if (words[i] == "click") click = true;
 			else if (words[i] == "mouse") { Input.SetMouse(float.Parse(words[i + 1]), float.Parse(words[i + 2])); i += 2; }
 			else keys.Add((KeyCode)Enum.Parse(typeof(KeyCode), words[i], true));

@@ -159,7 +159,7 @@ public class MenuGui : MonoBehaviour
 			bIncrement = false;
 		}
 		
-		if (Application.loadedLevelName.Contains("theend")) {
+		if (Application.loadedLevelName.Contains("theEnd")) {
 			bIncrement = false;
 		}
 		

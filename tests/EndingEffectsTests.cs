@@ -105,6 +105,7 @@ public class EndingEffectsTests
 	{
 		Game.ToCards();
 		EncounterObject boss = Say(2, "Your Boss", "2", 0, 0, 1);
+		Say(1, "Your Neighbor", "1", 0, 0, 2);
 		Say(21, "Baron\nGrey", "8", 2, 2, 0);
 		EncounterObject last = Say(300, Last, "300", 4, 1, 8);
 		Manage.online = "amazon";
@@ -116,6 +117,7 @@ public class EndingEffectsTests
 			e.examplePlayerDate = "2016-10-17T13:12:35Z";
 		}
 		Assert.Equal(new[] { "7 out of 60 people said that to Their Boss.\\nOne of them was named Sam.", "Most people said something hateful to " + Last + "." }, Movie(2));
+		Assert.Contains("bad date when sorting first group: Your Neighbor", Game.Shown);
 		Assert.Contains("bad date when sorting middle group: Baron\nGrey", Game.Shown);
 		Assert.Equal(11, Credits().Length);
 		Assert.Equal("twitter", Application.loadedLevelName);

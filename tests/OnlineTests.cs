@@ -31,6 +31,29 @@ public class OnlineTests
 		});
 	}
 
+	// an answer with an empty body is asked for again until the edition comes
+	[Theory]
+	[InlineData("amazon")]
+	[InlineData("minimal")]
+	public void AnEmptyAnswerIsAskedForAgainUntilTheEditionComes(string online)
+	{
+		string data = Directory.CreateTempSubdirectory().FullName;
+		string[] files = { "figure101.txt", "statement101.txt", "feelings101.txt" };
+		foreach (string file in files) File.WriteAllText(Path.Combine(data, file), string.Empty);
+		OnServer(proxy => {
+			Game.Start(online);
+			Game.Wait(60);
+			Game.NoErrors();
+			Assert.Null(Manage.figureList[0, 0]);
+			foreach (string file in files) File.Copy(Path.Combine(AppContext.BaseDirectory, "Resources", "offline", file), Path.Combine(data, file), true);
+			Game.Wait(60);
+			Assert.Equal("Your Neighbor", Manage.figureList[0, 0].myName);
+			Assert.NotNull(CardHandle.theCards[0, 11]);
+			Game.NoErrors();
+		}, data);
+		Directory.Delete(data, true);
+	}
+
 	[Fact]
 	public void ASaidCardsEncounterGetsTheServersStatistics()
 	{
@@ -117,9 +140,9 @@ public class OnlineTests
 	}
 
 	// the stand-in server on a free port, every web request of the game sent to it
-	static void OnServer(Action<string> play)
+	static void OnServer(Action<string> play, string data = null)
 	{
-		RehearsalsServer.Server server = RehearsalsServer.Server.Start(0);
+		RehearsalsServer.Server server = RehearsalsServer.Server.Start(0, data);
 		string proxy = "http://127.0.0.1:" + server.Port;
 		Environment.SetEnvironmentVariable("HTTP_PROXY", proxy);
 		try

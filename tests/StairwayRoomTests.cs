@@ -254,6 +254,14 @@ public class StairwayRoomTests
 		string[] texts = Enumerable.Range(1, 4).Select(c => ChapterDoor(c).transform.parent.Find("TextMesh").GetComponent<tk2dTextMesh>().text).ToArray();
 		Assert.Equal(new[] { "Practice\nis over.", "Run-Through\nis right now.", "The Next Step: \nRendition", string.Empty }, texts);
 		Assert.True(ChapterDoor(4).transform.parent.Find("TextMesh").position.x > 9000f);
+		// the next door opens once while the body stays near it
+		Game.Wait(120);
+		Transform body = GameObject.Find("capsule_controller").transform;
+		int ambience = Globe.doorAmbienceList.Count;
+		body.position = Object.FindObjectsOfType<DoorChapter>().Where(d => d.myChapter == 3)
+			.OrderBy(d => Vector3.Distance(d.transform.position, body.position)).First().transform.position;
+		Game.Wait(150);
+		Assert.Equal(ambience + 1, Globe.doorAmbienceList.Count);
 		Enter(ChapterDoor(2));
 		Enter(ChapterDoor(1));
 		Assert.Equal("stairway1", Application.loadedLevelName);

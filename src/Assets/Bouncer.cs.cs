@@ -129,7 +129,7 @@ public class Bouncer : MonoBehaviour
 				{
 					state = 1;
 					string text = jumpPadName + "Left";
-					if (anim.GetClipByName(text) != null)
+					if (anim != null && anim.GetClipByName(text) != null)
 					{
 						anim.Play(text);
 						anim.animationCompleteDelegate = LeftCompleteDelegate;

@@ -114,6 +114,9 @@ public class DoorChapter : MonoBehaviour {
 				LoadAnswers.PublicOneSoundVolume (0.02f, 0.03f, 0.3f, doorAmbienceChapterSound , false);
 				StartCoroutine(DoorReachFlagFlip(0.8f));
 			}
+			else if (distX>=11.5 || distY>=5.0f || distY<=-5.0f){
+				doorReachFlag = false;
+			}
 		}
 	}
 
@@ -123,6 +126,5 @@ public class DoorChapter : MonoBehaviour {
 		newSound =(GameObject)Instantiate(Resources.Load ("stairSounds/doorCloseSound"));
 		newSound.GetComponent<AudioSource>().Play();
 		LoadAnswers.PublicOneSoundVolume (0.0f, -0.015f, 0.0f, doorAmbienceChapterSound, true);
-		doorReachFlag = false;
 	}
 }

@@ -15,6 +15,8 @@ public class EndGameGui : MonoBehaviour {
 		textAlpha = 0.0f;
 		if (Globe.encounterTweets.Count>0){
 			toggleMenuNum = 0;
+		} else if (Manage.online=="amazon"){
+			toggleMenuNum = 1;
 		}
 	}
 

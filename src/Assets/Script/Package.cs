@@ -20,12 +20,12 @@ public class Package : MonoBehaviour
 		if (player == null || runY == 0f) {
 			return;
 		}
-		float runsAway = (transform.position.y - player.transform.position.y) / Mathf.Abs(runY);
+		float runsAway = (transform.position.y - player.transform.position.y) / runY;
 		if (runsAway > 1f) {
-			transform.position = transform.position + new Vector3(2f * runX, 2f * runY, 0f);
+			transform.position = transform.position - new Vector3(2f * runX, 2f * runY, 0f);
 		}
 		else if (runsAway < -1f) {
-			transform.position = transform.position - new Vector3(2f * runX, 2f * runY, 0f);
+			transform.position = transform.position + new Vector3(2f * runX, 2f * runY, 0f);
 		}
 	}
 }

@@ -940,7 +940,7 @@ public class LoadAnswers : MonoBehaviour {
 						}
 					}
 				}
-				
+				Destroy(basefortoggle);
 			} else {
 				
 				if (upDown != 0) {

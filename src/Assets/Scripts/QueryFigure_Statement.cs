@@ -41,7 +41,7 @@ public class QueryFigure_Statement : MonoBehaviour
 		int keepTryingFigure = 0;
 		if (wwwFigureJson.error == null) {
 			if (wwwFigureJson.uploadProgress == 1 && wwwFigureJson.isDone){
-				if (wwwFigureJson.text[0].ToString() == "["){
+				if (wwwFigureJson.text.StartsWith("[")){
 					keepTryingFigure = 1;
 				}
 			}
@@ -170,7 +170,7 @@ public class QueryFigure_Statement : MonoBehaviour
 		int keepTryingStatement = 0;
 		if (wwwStatementJson.error == null) {
 			if (wwwStatementJson.uploadProgress == 1 && wwwStatementJson.isDone){
-				if (wwwStatementJson.text[0].ToString() == "["){
+				if (wwwStatementJson.text.StartsWith("[")){
 					keepTryingStatement = 1;
 				}
 			}

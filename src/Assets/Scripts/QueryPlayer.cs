@@ -42,7 +42,7 @@ public class QueryPlayer : MonoBehaviour {
 		int keepTryingStatement = 0;
 		if (wwwPlayerForm.error == null) {
 			if (wwwPlayerForm.uploadProgress == 1 && wwwPlayerForm.isDone){
-				if (wwwPlayerForm.text[0].ToString() == "{"){
+				if (wwwPlayerForm.text.StartsWith("{")){
 					keepTryingStatement = 1;
 				}
 			}

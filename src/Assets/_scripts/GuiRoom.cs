@@ -183,7 +183,7 @@ public class GuiRoom : MonoBehaviour {
 				if (editAnswer.Length - g > 10) {
 					if (count > 25) {
 						letter += "\n";
-						g++;
+						if (editAnswer[g+1].ToString() == " ") g++;
 						count = 0;
 					}
 				}

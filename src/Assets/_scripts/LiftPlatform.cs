@@ -12,6 +12,7 @@ public class LiftPlatform : MonoBehaviour {
 	int blinkMod = 4;
 
 	GameObject player;
+	bool changing;
 	
 	// Use this for initialization
 	void Start () {
@@ -32,6 +33,10 @@ public class LiftPlatform : MonoBehaviour {
 
 		transform.Translate(0f, YChange * Time.deltaTime * 50f, 0f);
 		if (transform.position[1] > YLimit) {
+			if (changing) {
+				return;
+			}
+			changing = true;
 
 			if (transform == player.GetComponent<PlatformerController>().jump.watchPlatform) {				
 				player.transform.Translate(0f, 0.4f, 0);
@@ -70,6 +75,7 @@ public class LiftPlatform : MonoBehaviour {
 
 		//Attempt to fix animation bounce while jumping on sinking platform
 		player.GetComponent<PlatformerController>().jump.bounceIt = false;
+		changing = false;
 	}	
 
 }

@@ -77,7 +77,7 @@ public class PlatformAnimation : MonoBehaviour {
 		particle = (GameObject) Instantiate(Resources.Load ("respawnParticle" + Globe.gender));
 		particle.transform.position = GameObject.Find ("we_bar").transform.position + new Vector3(0f,-1.5f,0f);
 		
-		StartCoroutine(MoveParticle(1.5f));
+		StartCoroutine(MoveParticle(1.5f, particle));
 	}
 	
 	IEnumerator Blink(float waitTime, int count) {
@@ -102,7 +102,7 @@ public class PlatformAnimation : MonoBehaviour {
 	}
 	
 	
-	IEnumerator MoveParticle(float waitTime) {
+	IEnumerator MoveParticle(float waitTime, GameObject particle) {
 		
 		yield return new WaitForSeconds(waitTime);
 		Destroy (particle);

@@ -127,7 +127,7 @@ public class Movie : MonoBehaviour {
 		
 		int randomEncounter=0;
 		for (int i=0; i<2; i++){//for first part, the first 2
-			if(counting<a){
+			if(counting<a && still.Count>0){
 				randomEncounter=UnityEngine.Random.Range(0, still.Count);
 				encounterListEdited[counting]=still[randomEncounter];
 				still.Remove(still[randomEncounter]);

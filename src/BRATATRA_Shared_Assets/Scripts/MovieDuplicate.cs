@@ -11,7 +11,7 @@ public class MovieDuplicate : MonoBehaviour {
 	DestroyImmediate(figure.GetComponent<MovieDuplicate>());
 	figure.transform.parent=transform;
 	tk2dAnimatedSprite anim=figure.GetComponent<tk2dAnimatedSprite>();
-	StartCoroutine(Sprite(Random.Range(0, 1), anim));
+	StartCoroutine(Sprite(Random.Range(0f, 1f), anim));
 	}
 	}
 	IEnumerator Sprite(float waitTime, tk2dAnimatedSprite anim){

@@ -27,7 +27,7 @@ public class QueryMinimal : MonoBehaviour
 		int keepTryingFigure = 0;
 		if (wwwFigureJson.error == null) {
 			if (wwwFigureJson.uploadProgress == 1 && wwwFigureJson.isDone){
-				if (wwwFigureJson.text[0].ToString() == "["){
+				if (wwwFigureJson.text.StartsWith("[")){
 					keepTryingFigure = 1;
 				}
 			}
@@ -64,7 +64,7 @@ public class QueryMinimal : MonoBehaviour
 		int keepTryingFigure = 0;
 		if (wwwStatementJson.error == null) {
 			if (wwwStatementJson.uploadProgress == 1 && wwwStatementJson.isDone){
-				if (wwwStatementJson.text[0].ToString() == "["){
+				if (wwwStatementJson.text.StartsWith("[")){
 					keepTryingFigure = 1;
 				}
 			}
@@ -85,7 +85,7 @@ public class QueryMinimal : MonoBehaviour
 	
 	public void PublicMinimalFeelingsStart()
 	{
-		string urlFeelingsJson = "http://rehearsalsandreturns.example/minimal/feelings"+Globe.editionActive+"01.txt";
+		string urlFeelingsJson = "http://"+Globe.databaseURL+"/minimal/feelings"+Globe.editionActive+"01.txt";
 		print ("state: "+urlFeelingsJson);
 		wwwFeelingsJson = new WWW(urlFeelingsJson);
 		StartCoroutine(MinimalFeelingsReturned(wwwFeelingsJson));
@@ -97,7 +97,7 @@ public class QueryMinimal : MonoBehaviour
 		int keepTryingFigure = 0;
 		if (wwwFeelingsJson.error == null) {
 			if (wwwFeelingsJson.uploadProgress == 1 && wwwFeelingsJson.isDone){
-				if (wwwFeelingsJson.text[0].ToString() == "["){
+				if (wwwFeelingsJson.text.StartsWith("[")){
 					keepTryingFigure = 1;
 				}
 			}

@@ -310,12 +310,12 @@ public class Goal : MonoBehaviour
                     if (CardHandle.togglePick != null) {
 						CardHandle.togglePick.GetComponent<CardHandle>().PlatformLevelCardChosen();
 
-                        if (spacebar.GetComponent<GUITexture>().color.a > 0.2) {
+                        if (spacebar != null && spacebar.GetComponent<GUITexture>().color.a > 0.2) {
 							spacebar.AddComponent<FadeDown>();
 							spacebar.GetComponent<FadeDown>().InitIt(0.04f, 0, 1, 0.5f);
 						}
 
-                        if (gamepad.GetComponent<GUITexture>().color.a > 0.2) {
+                        if (gamepad != null && gamepad.GetComponent<GUITexture>().color.a > 0.2) {
 							gamepad.AddComponent<FadeDown>();
 							gamepad.GetComponent<FadeDown>().InitIt(0.1f, 0, 1, 0.5f);
 						}
@@ -323,7 +323,7 @@ public class Goal : MonoBehaviour
 				}
 			}
 
-            if (wasd.GetComponent<GUITexture>().color.a > 0.99f) {
+            if (wasd != null && wasd.GetComponent<GUITexture>().color.a > 0.99f) {
 				if (Input.GetKeyDown(KeyCode.UpArrow) 
 				|| Input.GetKeyDown(KeyCode.DownArrow) 
 				|| Input.GetKeyDown(KeyCode.W) 
