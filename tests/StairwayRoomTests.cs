@@ -256,10 +256,8 @@ public class StairwayRoomTests
 		Assert.True(ChapterDoor(4).transform.parent.Find("TextMesh").position.x > 9000f);
 		// the next door opens once while the body stays near it
 		Game.Wait(120);
-		Transform body = GameObject.Find("capsule_controller").transform;
 		int ambience = Globe.doorAmbienceList.Count;
-		body.position = Object.FindObjectsOfType<DoorChapter>().Where(d => d.myChapter == 3)
-			.OrderBy(d => Vector3.Distance(d.transform.position, body.position)).First().transform.position;
+		GameObject.Find("capsule_controller").transform.position = ChapterDoor(3).transform.position;
 		Game.Wait(150);
 		Assert.Equal(ambience + 1, Globe.doorAmbienceList.Count);
 		Enter(ChapterDoor(2));
