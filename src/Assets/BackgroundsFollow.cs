@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class BackgroundsFollow : MonoBehaviour
@@ -11,78 +10,72 @@ public class BackgroundsFollow : MonoBehaviour
 	{
 		player = GameObject.Find("anim");
 		yDist = -2f;
-		float num = -0.23f;
+		float startX = -0.23f;
 		for (int i = 0; i < 10; i++)
 		{
-			GameObject gameObject = new GameObject();
-			float num2 = 0f;
+			GameObject cloud = new GameObject();
+			float offsetX = 0f;
 			for (int j = 0; j < 6; j++)
 			{
-				int num3 = UnityEngine.Random.Range(1, 10);
-				GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Glitch/glitchGrid" + num3));
-				UnityEngine.Object.Destroy(gameObject2.GetComponent<GlitchPiece>());
-				gameObject2.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
-				gameObject2.transform.position = gameObject.transform.position + new Vector3(num + num2, 0f, 0f);
-				num2 += 0.19f + (float)UnityEngine.Random.Range(-4, 4) * 0.01f;
-				gameObject2.transform.parent = gameObject.transform;
-				foreach (Transform item in gameObject2.transform)
+				GameObject glitchGrid = (GameObject)Instantiate(Resources.Load("Glitch/glitchGrid" + Random.Range(1, 10)));
+				Destroy(glitchGrid.GetComponent<GlitchPiece>());
+				glitchGrid.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
+				glitchGrid.transform.position = cloud.transform.position + new Vector3(startX + offsetX, 0f, 0f);
+				offsetX += 0.19f + Random.Range(-4, 4) * 0.01f;
+				glitchGrid.transform.parent = cloud.transform;
+				foreach (Transform item in glitchGrid.transform)
 				{
-					Transform transform = item;
-					tk2dAnimatedSprite component = transform.GetComponent<tk2dAnimatedSprite>();
-					int num4 = UnityEngine.Random.Range(5, 8);
-					string text = num4.ToString();
-					string text2 = "glitch" + text + "Anim";
-					if (component.GetClipByName(text2) != null)
+					tk2dAnimatedSprite anim = item.GetComponent<tk2dAnimatedSprite>();
+					string clipName = "glitch" + Random.Range(5, 8) + "Anim";
+					if (anim.GetClipByName(clipName) != null)
 					{
-						component.PlayFromFrame(text2, UnityEngine.Random.Range(1, 14));
+						anim.PlayFromFrame(clipName, Random.Range(1, 14));
 					}
-					float a = 0.2f;
-					component.color = new Color(1f, 1f, 1f, a);
+					anim.color = new Color(1f, 1f, 1f, 0.2f);
 				}
 			}
-			gameObject.transform.Translate(new Vector3(0f, (float)i * yDist + (float)UnityEngine.Random.Range(-9, 9) * 0.01f, 35f));
-			gameObject.transform.localScale = new Vector3(30f, 30f, 10f);
-			gameObject.AddComponent<BackgroundOne>();
-			gameObject.GetComponent<BackgroundOne>().SetupBackOne(player, i, yDist);
-			Globe.cloudStack.Add(gameObject);
+			cloud.transform.Translate(new Vector3(0f, i * yDist + Random.Range(-9, 9) * 0.01f, 35f));
+			cloud.transform.localScale = new Vector3(30f, 30f, 10f);
+			cloud.AddComponent<BackgroundOne>();
+			cloud.GetComponent<BackgroundOne>().SetupBackOne(player, i, yDist);
+			Globe.cloudStack.Add(cloud);
 		}
-		float a2 = 0.45f;
-		float num5 = 29f;
+		float colorAlpha = 0.45f;
+		float colorHeight = 29f;
 		for (int l = 0; l < 12; l++)
 		{
 			for (int m = 0; m < 2; m++)
 			{
-				GameObject gameObject3 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("wallPatternColor"));
-				gameObject3.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, a2);
-				gameObject3.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
-				gameObject3.transform.position = new Vector3(-10f + (float)l * 3.388f, -35f + num5 * (float)m, 44f);
-				gameObject3.AddComponent<Wallpaper>();
-				gameObject3.GetComponent<Wallpaper>().SetUp(0f, -num5 * 2f, 35f, false, -0.07f);
+				GameObject wallColor = (GameObject)Instantiate(Resources.Load("wallPatternColor"));
+				wallColor.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, colorAlpha);
+				wallColor.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
+				wallColor.transform.position = new Vector3(-10f + l * 3.388f, -35f + colorHeight * m, 44f);
+				wallColor.AddComponent<Wallpaper>();
+				wallColor.GetComponent<Wallpaper>().SetUp(0f, -colorHeight * 2f, 35f, false, -0.07f);
 			}
 		}
-		float a3 = 0.2f;
-		float num6 = -19f;
-		int num7 = 10;
-		float num8 = 8f * 10f;
-		int num9 = 11;
-		float num10 = num6;
-		float num11 = 9.372f;
-		float num12 = num8;
-		float num13 = -num11;
-		for (int n = 0; n < num9; n++)
+		float patternAlpha = 0.2f;
+		float startPatternX = -19f;
+		int columns = 10;
+		int rows = 11;
+		float patternX = startPatternX;
+		float patternWidth = 9.372f;
+		float patternY = 80f;
+		float stepY = -patternWidth;
+		for (int row = 0; row < rows; row++)
 		{
-			for (int num14 = 0; num14 < num7; num14++)
+			for (int column = 0; column < columns; column++)
 			{
-				GameObject gameObject4 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("wallPattern1"));
-				gameObject4.transform.position = new Vector3(num10, num12, 25f);
-				gameObject4.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, a3);
-				gameObject4.transform.localScale = new Vector3(0.655022f, 0.655022f, 1f);
-				gameObject4.AddComponent<Wallpaper>();
-				gameObject4.GetComponent<Wallpaper>().SetUp(0f, num13 * (float)num9, 55f, false, -0.09f);
-				num10 += num11;
+				GameObject pattern = (GameObject)Instantiate(Resources.Load("wallPattern1"));
+				pattern.transform.position = new Vector3(patternX, patternY, 25f);
+				pattern.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, patternAlpha);
+				pattern.transform.localScale = new Vector3(0.655022f, 0.655022f, 1f);
+				pattern.AddComponent<Wallpaper>();
+				pattern.GetComponent<Wallpaper>().SetUp(0f, stepY * rows, 55f, false, -0.09f);
+				patternX += patternWidth;
 			}
-			num10 = num6;
-			num12 += num13;
+			patternX = startPatternX;
+			patternY += stepY;
 		}
 	}
 }
