@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class ConversationManage : MonoBehaviour
@@ -26,37 +25,37 @@ public class ConversationManage : MonoBehaviour
 		bubbleScript[0] = bubble0.GetComponent<ConversationBubble>();
 		bubbleScript[1] = bubble1.GetComponent<ConversationBubble>();
 		lineIndex = 0;
-		string text = " ";
+		string space = " ";
 		if (Globe.playerName == string.Empty)
 		{
-			text = string.Empty;
+			space = string.Empty;
 		}
 		if (Application.loadedLevelName != "room_Alast")
 		{
 			theConversation[0, 0] = "00" + AdjustFigureName();
-			theConversation[0, 1] = "01Hey" + text + Globe.playerName + ", it's \nbeen a while.";
+			theConversation[0, 1] = "01Hey" + space + Globe.playerName + ", it's \nbeen a while.";
 			theConversation[0, 2] = "01Let me give you \na couple of \nstrong things to say.";
 			theConversation[0, 3] = "00Thanks.";
 			theConversation[0, 4] = "01We're different \nthan we were, \naren't we?";
 			theConversation[0, 5] = "00Yes.";
 			theConversation[0, 6] = "11What do you \nthink now?";
 			theConversation[1, 0] = "00" + AdjustFigureName();
-			theConversation[1, 1] = "01Hey" + text + Globe.playerName + ", you've \nbeen thinking \nabout the past.";
+			theConversation[1, 1] = "01Hey" + space + Globe.playerName + ", you've \nbeen thinking \nabout the past.";
 			theConversation[1, 2] = "01You are almost ready\nto wrap this up.";
 			theConversation[1, 3] = "00Ok.";
 			theConversation[1, 4] = "11What's on \nyour mind now?";
 			theConversation[2, 0] = "00" + AdjustFigureName();
-			theConversation[2, 1] = "01Hey" + text + Globe.playerName + ",";
+			theConversation[2, 1] = "01Hey" + space + Globe.playerName + ",";
 			theConversation[2, 2] = "01In the stairway, \ntry jumping to \nthe last door.";
 			theConversation[2, 3] = "00Ok.";
 			theConversation[2, 4] = "11What do you \nthink now?";
 			theConversation[3, 0] = "00" + AdjustFigureName();
-			theConversation[3, 1] = "01Hey" + text + Globe.playerName + ",";
+			theConversation[3, 1] = "01Hey" + space + Globe.playerName + ",";
 			theConversation[3, 2] = "01In the stairway, \nthe last door \nis a big jump away.";
 			theConversation[3, 3] = "00Ok.";
 			theConversation[3, 4] = "11What's on \nyour mind?";
 			theConversation[4, 0] = "00" + AdjustFigureName();
-			theConversation[4, 1] = "01Hey" + text + Globe.playerName + ",";
+			theConversation[4, 1] = "01Hey" + space + Globe.playerName + ",";
 			theConversation[4, 2] = "01You're basically done here.";
 			theConversation[4, 3] = "00Ok.";
 			theConversation[4, 4] = "11What do you \nthink now?";
@@ -66,33 +65,32 @@ public class ConversationManage : MonoBehaviour
 			}
 			if (!Application.loadedLevelName.Contains("last"))
 			{
-				float num = 0.1f;
-				float num2 = -19f;
-				int num3 = 10;
-				float num4 = 8f * 10f;
-				int num5 = 11;
-				float num6 = num2;
-				float num7 = 9.37f;
-				float num8 = num4;
-				float num9 = -num7;
-				for (int i = 0; i < num5; i++)
+				float patternAlpha = 0.1f;
+				float startPatternX = -19f;
+				int columns = 10;
+				int rows = 11;
+				float patternX = startPatternX;
+				float patternWidth = 9.37f;
+				float patternY = 80f;
+				float stepY = -patternWidth;
+				for (int row = 0; row < rows; row++)
 				{
-					for (int j = 0; j < num3; j++)
+					for (int column = 0; column < columns; column++)
 					{
-						GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("wallPattern1"));
-						gameObject.transform.position = new Vector3(num6, num8, 25f);
-						gameObject.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, num);
-						gameObject.transform.localScale = new Vector3(0.655022f, 0.655022f, 1f);
-						gameObject.AddComponent<Wallpaper>();
-						gameObject.GetComponent<Wallpaper>().SetUp(0f, num9 * (float)num5, 55f, false, 0.02f);
-						num6 += num7;
+						GameObject pattern = (GameObject)Instantiate(Resources.Load("wallPattern1"));
+						pattern.transform.position = new Vector3(patternX, patternY, 25f);
+						pattern.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, patternAlpha);
+						pattern.transform.localScale = new Vector3(0.655022f, 0.655022f, 1f);
+						pattern.AddComponent<Wallpaper>();
+						pattern.GetComponent<Wallpaper>().SetUp(0f, stepY * rows, 55f, false, 0.02f);
+						patternX += patternWidth;
 					}
-					num6 = num2;
-					num8 += num9;
+					patternX = startPatternX;
+					patternY += stepY;
 				}
 			}
 		}
-		theConversation[5, 0] = "01Hi" + text + Globe.playerName + ",";
+		theConversation[5, 0] = "01Hi" + space + Globe.playerName + ",";
 		theConversation[5, 1] = "01I miss you all.";
 		theConversation[5, 2] = "00I wish you \ncould return.";
 		theConversation[5, 3] = "01Me too. \nNow it is time for you \nto return.";
@@ -104,13 +102,13 @@ public class ConversationManage : MonoBehaviour
 
 	private string CleanFigure(string tFigure)
 	{
-		string result;
-		string text = result = tFigure.Replace("\n", string.Empty);
-		if (text.Contains("Pope"))
+		string figure = tFigure.Replace("\n", string.Empty);
+		string result = figure;
+		if (figure.Contains("Pope"))
 		{
 			result = "Pope Francis";
 		}
-		if (text.Contains("Jong-un"))
+		if (figure.Contains("Jong-un"))
 		{
 			result = "Kim Jong-un";
 		}
@@ -126,22 +124,22 @@ public class ConversationManage : MonoBehaviour
 			bubbleScript[1].updateMe(false, string.Empty);
 			if (!inventoryTime)
 			{
-				int num = 5;
+				int conversationNum = 5;
 				if (!Application.loadedLevelName.Contains("room_Alast"))
 				{
-					num = Globe.chapterFourConversationNum;
+					conversationNum = Globe.chapterFourConversationNum;
 					Favors();
 				}
-				string lineToSay = theConversation[num, lineIndex];
-				int.TryParse(lineToSay[0].ToString(), out int result);
-				int.TryParse(lineToSay[1].ToString(), out int result2);
-				string text = string.Empty;
+				string lineToSay = theConversation[conversationNum, lineIndex];
+				int.TryParse(lineToSay[0].ToString(), out int opensInventory);
+				int.TryParse(lineToSay[1].ToString(), out int speaker);
+				string line = string.Empty;
 				for (int i = 2; i < lineToSay.Length; i++)
 				{
-					text += lineToSay[i].ToString();
+					line += lineToSay[i].ToString();
 				}
-				bubbleScript[result2].updateMe(true, text);
-				if (result == 1)
+				bubbleScript[speaker].updateMe(true, line);
+				if (opensInventory == 1)
 				{
 					inventoryTime = true;
 				}
@@ -192,38 +190,37 @@ public class ConversationManage : MonoBehaviour
 
 	private void Favors()
 	{
-		int num = Manage.currentCategory;
-		GameObject gameObject = GameObject.Find("capsule_controller");
-		if (Manage.levelRangeBegin[num] == 1 && lineIndex == 2)
+		int category = Manage.currentCategory;
+		GameObject player = GameObject.Find("capsule_controller");
+		if (Manage.levelRangeBegin[category] == 1 && lineIndex == 2)
 		{
-			int num2 = 1;
+			int variation = 1;
 			for (int i = 0; i < 2; i++)
 			{
-				for (int num3 = 11; num3 >= 0; num3--)
+				for (int j = 11; j >= 0; j--)
 				{
-					if (CardHandle.theCards[i, num3] != null)
+					if (CardHandle.theCards[i, j] != null)
 					{
-						CardHandle.theCards[i, num3].transform.position = gameObject.transform.position + new Vector3(0f, -0.5f, 0f);
-						tk2dAnimatedSprite component = CardHandle.theCards[i, num3].GetComponent<tk2dAnimatedSprite>();
-						string text = "bubble3" + num2;
-						num2++;
-						if (component.GetClipByName(text) != null)
+						CardHandle.theCards[i, j].transform.position = player.transform.position + new Vector3(0f, -0.5f, 0f);
+						tk2dAnimatedSprite anim = CardHandle.theCards[i, j].GetComponent<tk2dAnimatedSprite>();
+						string bubbleClip = "bubble3" + variation;
+						variation++;
+						if (anim.GetClipByName(bubbleClip) != null)
 						{
-							component.Play(text);
+							anim.Play(bubbleClip);
 						}
-						tk2dAnimatedSprite component2 = CardHandle.theCards[i, num3].GetComponent<CardHandle>().myBorder.GetComponent<tk2dAnimatedSprite>();
-						string text2 = "bubbleBorder";
-						text2 = text2 + "_" + Manage.currentCategory + "_" + UnityEngine.Random.Range(1, 3);
-						if (component2.GetClipByName(text2) != null)
+						tk2dAnimatedSprite borderAnim = CardHandle.theCards[i, j].GetComponent<CardHandle>().myBorder.GetComponent<tk2dAnimatedSprite>();
+						string borderClip = "bubbleBorder_" + Manage.currentCategory + "_" + Random.Range(1, 3);
+						if (borderAnim.GetClipByName(borderClip) != null)
 						{
-							component2.Play(text2);
+							borderAnim.Play(borderClip);
 						}
 						break;
 					}
 				}
 			}
 		}
-		if (Manage.levelRangeBegin[num] == 3 && lineIndex == 2 && PlatformerControllerJumping.height < 19f)
+		if (Manage.levelRangeBegin[category] == 3 && lineIndex == 2 && PlatformerControllerJumping.height < 19f)
 		{
 			PlatformerControllerJumping.height = 19f;
 		}
@@ -231,106 +228,97 @@ public class ConversationManage : MonoBehaviour
 
 	private string AdjustFigureName()
 	{
-		string text = Manage.currentFigureName;
-		text = text.Replace("Your", "My");
-		if (text[0].ToString() == "Y" || text.Contains("Wanted to Play"))
+		string figureName = Manage.currentFigureName;
+		figureName = figureName.Replace("Your", "My");
+		if (figureName[0].ToString() == "Y" || figureName.Contains("Wanted to Play"))
 		{
-			text = text.Replace("You", "Me");
+			figureName = figureName.Replace("You", "Me");
 		}
 		else
 		{
-			text = text.Replace("You", "I");
+			figureName = figureName.Replace("You", "I");
 		}
-		text = ". . . " + text;
-		return text;
+		figureName = ". . . " + figureName;
+		return figureName;
 	}
 
 	private void TallyConversation()
 	{
-		int[] array = new int[3];
-		float num = 0f;
-		float num2 = 0.55f;
+		int[] feelingTotals = new int[3];
+		float encounters = 0f;
+		float wiseShare = 0.55f;
 		for (int i = 0; i < 30; i++)
 		{
 			EncounterObject encounterObject = Globe.encounterList[i];
 			if (encounterObject != null)
 			{
-				array[encounterObject.myFeeling]++;
-				num += 1f;
+				feelingTotals[encounterObject.myFeeling]++;
+				encounters += 1f;
 			}
 		}
-		int num3 = 0;
-		if ((float)array[2] / num >= num2)
+		int mostFelt = 0;
+		if (feelingTotals[2] / encounters >= wiseShare)
 		{
-			num3 = 2;
+			mostFelt = 2;
 		}
-		else if (array[1] > array[0])
+		else if (feelingTotals[1] > feelingTotals[0])
 		{
-			num3 = 1;
+			mostFelt = 1;
 		}
 		theConversation[0, 4] = "01You didn't give \nyour opinion much today. \nBut your wisdom \nis appreciated.";
-		if (num3 == 0)
+		if (mostFelt == 0)
 		{
 			theConversation[0, 4] = "01You were kind today. \nGiving your opinion is \nthe point of all this.";
 		}
-		if (num3 == 1)
+		if (mostFelt == 1)
 		{
 			theConversation[0, 4] = "01It is good \nyou were mean today. \nYou were very clear.";
 		}
 		theConversation[0, 5] = "00Ok.";
-		int num4 = FindMax(999);
-		string text = " of him";
-		if (int.Parse(Globe.encounterList[num4].mySprite) > 99 && int.Parse(Globe.encounterList[num4].mySprite) != 255)
+		int strongest = FindMax(999);
+		string ofWhom = " of him";
+		if (int.Parse(Globe.encounterList[strongest].mySprite) > 99 && int.Parse(Globe.encounterList[strongest].mySprite) != 255)
 		{
-			text = " of her";
+			ofWhom = " of her";
 		}
-		if (int.Parse(Globe.encounterList[num4].mySprite) == 253)
+		if (int.Parse(Globe.encounterList[strongest].mySprite) == 253)
 		{
-			text = " of them";
+			ofWhom = " of them";
 		}
-		if (Globe.encounterList[num4].myCategory == 0 || Globe.encounterList[num4].myCategory == 3)
+		if (Globe.encounterList[strongest].myCategory == 0 || Globe.encounterList[strongest].myCategory == 3)
 		{
-			text = string.Empty;
+			ofWhom = string.Empty;
 		}
-		theConversation[1, 2] = "01And by the way, \n" + CleanFigure(Globe.encounterList[num4].myFigure) + "\nappreciated what you said.";
-		if (Globe.encounterList[num4].myFeeling == 1)
+		theConversation[1, 2] = "01And by the way, \n" + CleanFigure(Globe.encounterList[strongest].myFigure) + "\nappreciated what you said.";
+		if (Globe.encounterList[strongest].myFeeling == 1)
 		{
-			theConversation[1, 2] = "01And by the way, \ngood for you for telling \n" + CleanFigure(Globe.encounterList[num4].myFigure) + "\nwhat you really think" + text + ".";
+			theConversation[1, 2] = "01And by the way, \ngood for you for telling \n" + CleanFigure(Globe.encounterList[strongest].myFigure) + "\nwhat you really think" + ofWhom + ".";
 		}
-		int num5 = FindMax(num4);
-		string text2 = "his";
-		string text3 = "he";
-		string text4 = "was";
-		string text5 = "'s";
-		if (int.Parse(Globe.encounterList[num5].mySprite) > 99 && int.Parse(Globe.encounterList[num5].mySprite) != 255)
+		int nextStrongest = FindMax(strongest);
+		string his = "his";
+		string he = "he";
+		string was = "was";
+		string has = "'s";
+		if (int.Parse(Globe.encounterList[nextStrongest].mySprite) > 99 && int.Parse(Globe.encounterList[nextStrongest].mySprite) != 255)
 		{
-			text2 = "her";
-			text3 = "she";
+			his = "her";
+			he = "she";
 		}
-		if (int.Parse(Globe.encounterList[num5].mySprite) == 253)
+		if (int.Parse(Globe.encounterList[nextStrongest].mySprite) == 253)
 		{
-			text2 = "their";
-			text3 = "they";
-			text4 = "were";
-			text5 = "'ve";
+			his = "their";
+			he = "they";
+			was = "were";
+			has = "'ve";
 		}
-		theConversation[2, 2] = "01When you \nsaid something mean to \n" + CleanFigure(Globe.encounterList[num5].myFigure) + ",\nI wonder what " + text3 + " thought.";
-		theConversation[2, 3] = "01That is, \n" + text3 + "'s had time to ponder \n" + text2 + " life since " + text2 + " death.";
-		if (Globe.encounterList[num5].myFeeling == 0)
+		theConversation[2, 2] = "01When you \nsaid something mean to \n" + CleanFigure(Globe.encounterList[nextStrongest].myFigure) + ",\nI wonder what " + he + " thought.";
+		theConversation[2, 3] = "01That is, \n" + he + "'s had time to ponder \n" + his + " life since " + his + " death.";
+		if (Globe.encounterList[nextStrongest].myFeeling == 0)
 		{
-			theConversation[2, 2] = string.Concat(new string[]
-			{
-				"01When you \nsaid something kind to \n",
-				CleanFigure(Globe.encounterList[num5].myFigure),
-				",\nI wonder if ",
-				text3,
-				" ",
-				text4,
-				" moved..."
-			});
-			theConversation[2, 3] = "01...because " + text3 + text5 + " \nprobably heard many opinions \nsince " + text3 + text5 + " \nbeen dead.";
+			theConversation[2, 2] = "01When you \nsaid something kind to \n" + CleanFigure(Globe.encounterList[nextStrongest].myFigure) + ",\nI wonder if " + he + " " + was + " moved...";
+			theConversation[2, 3] = "01...because " + he + has + " \nprobably heard many opinions \nsince " + he + has + " \nbeen dead.";
 		}
-		if (Globe.encounterList[num5].myCategory != 2)
+		if (Globe.encounterList[nextStrongest].myCategory != 2)
 		{
 			theConversation[2, 3] = "00Ok.";
 			theConversation[2, 4] = "11What do you \nwant to say \nto me?";
@@ -345,13 +333,13 @@ public class ConversationManage : MonoBehaviour
 	private int FindMax(int maxException)
 	{
 		int result = 0;
-		int num = -1000;
+		int strongestNum = -1000;
 		for (int i = 0; i < 30; i++)
 		{
 			EncounterObject encounterObject = Globe.encounterList[i];
-			if (encounterObject != null && encounterObject.myNum > num && i != maxException && encounterObject.myCategory != 3)
+			if (encounterObject != null && encounterObject.myNum > strongestNum && i != maxException && encounterObject.myCategory != 3)
 			{
-				num = encounterObject.myNum;
+				strongestNum = encounterObject.myNum;
 				result = i;
 			}
 		}
