@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class Bouncer : MonoBehaviour
@@ -27,14 +26,13 @@ public class Bouncer : MonoBehaviour
 	{
 		if (!isOn)
 		{
-			UnityEngine.Object.Destroy(gameObject);
+			Destroy(gameObject);
 		}
 		if (rand != -1000f)
 		{
 			transform.Translate(rand, 0f, 0f);
 		}
-		Transform parent = base.transform.parent;
-		foreach (Transform item in base.transform)
+		foreach (Transform item in transform)
 		{
 			if (item.name.Contains("pulse"))
 			{
@@ -44,15 +42,15 @@ public class Bouncer : MonoBehaviour
 		if (jumpPad != null)
 		{
 			anim = jumpPad.GetComponent<tk2dAnimatedSprite>();
-			string text = jumpPadName + "Wait";
-			if (anim.GetClipByName(text) != null)
+			string clipName = jumpPadName + "Wait";
+			if (anim.GetClipByName(clipName) != null)
 			{
-				int num = UnityEngine.Random.Range(0, 20);
+				int startFrame = Random.Range(0, 20);
 				if (speed > 0f)
 				{
-					num = 1;
+					startFrame = 1;
 				}
-				anim.PlayFromFrame(text, num);
+				anim.PlayFromFrame(clipName, startFrame);
 			}
 		}
 		GetComponent<MeshRenderer>().enabled = false;
@@ -62,53 +60,53 @@ public class Bouncer : MonoBehaviour
 	{
 		if (Globe.bouncersOn && other.name == "capsule_controller" && other.GetComponent<PlatformerController>().canControl)
 		{
-			if (other.transform.position[1] > base.transform.position[1])
+			if (other.transform.position[1] > transform.position[1])
 			{
 				other.GetComponent<PlatformerController>().jump.bounceIt = true;
 			}
 			other.GetComponent<PlatformerController>().jump.lastButtonTime = Time.time;
 			if (jumpPad != null && state == 0)
 			{
-				string text = jumpPadName + "Jump";
-				if (anim.GetClipByName(text) != null)
+				string clipName = jumpPadName + "Jump";
+				if (anim.GetClipByName(clipName) != null)
 				{
-					anim.Play(text);
+					anim.Play(clipName);
 					anim.animationCompleteDelegate = HitCompleteDelegate;
 				}
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("jumpSound"));
-				gameObject.GetComponent<AudioSource>().pitch = 1f + (float)UnityEngine.Random.Range(-8, 12) * 0.02f;
-				gameObject.GetComponent<AudioSource>().Play();
+				GameObject jumpSound = (GameObject)Instantiate(Resources.Load("jumpSound"));
+				jumpSound.GetComponent<AudioSource>().pitch = 1f + Random.Range(-8, 12) * 0.02f;
+				jumpSound.GetComponent<AudioSource>().Play();
 			}
 		}
 	}
 
 	private void HitCompleteDelegate(tk2dAnimatedSprite sprite, int clipId)
 	{
-		string text = jumpPadName + "Wait";
-		if (anim.GetClipByName(text) != null)
+		string clipName = jumpPadName + "Wait";
+		if (anim.GetClipByName(clipName) != null)
 		{
-			anim.Play(text);
+			anim.Play(clipName);
 		}
 	}
 
 	private void LeftCompleteDelegate(tk2dAnimatedSprite sprite, int clipId)
 	{
-		string text = jumpPadName + "Right";
-		if (anim.GetClipByName(text) != null)
+		string clipName = jumpPadName + "Right";
+		if (anim.GetClipByName(clipName) != null)
 		{
-			anim.Play(text);
+			anim.Play(clipName);
 			anim.animationCompleteDelegate = RightCompleteDelegate;
 		}
-		base.transform.localPosition = new Vector3(edge, base.transform.localPosition[1], base.transform.localPosition[2]);
+		transform.localPosition = new Vector3(edge, transform.localPosition[1], transform.localPosition[2]);
 		state = 2;
 	}
 
 	private void RightCompleteDelegate(tk2dAnimatedSprite sprite, int clipId)
 	{
-		string text = jumpPadName + "Wait";
-		if (anim.GetClipByName(text) != null)
+		string clipName = jumpPadName + "Wait";
+		if (anim.GetClipByName(clipName) != null)
 		{
-			anim.Play(text);
+			anim.Play(clipName);
 			anim.animationCompleteDelegate = HitCompleteDelegate;
 		}
 		state = 0;
@@ -122,16 +120,15 @@ public class Bouncer : MonoBehaviour
 			{
 			case 0:
 			{
-				float x = speed * (float)dir;
+				float x = speed * dir;
 				transform.Translate(x * Time.deltaTime, 0f, 0f, Space.Self);
-				float num = transform.localPosition[0];
-				if (dir == -1 && num < 0f - edge)
+				if (dir == -1 && transform.localPosition[0] < -edge)
 				{
 					state = 1;
-					string text = jumpPadName + "Left";
-					if (anim != null && anim.GetClipByName(text) != null)
+					string clipName = jumpPadName + "Left";
+					if (anim != null && anim.GetClipByName(clipName) != null)
 					{
-						anim.Play(text);
+						anim.Play(clipName);
 						anim.animationCompleteDelegate = LeftCompleteDelegate;
 					}
 				}

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -20,12 +19,11 @@ public class Coin : MonoBehaviour
 
 	private void Start()
 	{
-		int num = multi;
 		if (Globe.chapter != chapterOnly && chapterOnly != -1000)
 		{
 			transform.Translate(-9999f, 9999f, 0f);
 		}
-		StartCoroutine(FindMe(0.01f, num));
+		StartCoroutine(FindMe(0.01f, multi));
 	}
 
 	private IEnumerator FindMe(float waitTime, int i)
@@ -43,8 +41,7 @@ public class Coin : MonoBehaviour
 				if (CardHandle.theCards[myFeeling, i] != null)
 				{
 					GameObject card = CardHandle.theCards[myFeeling, i];
-					bool ex = Exception(i);
-					if (card.GetComponent<CardHandle>().aChoice == 0 && !ex)
+					if (card.GetComponent<CardHandle>().aChoice == 0 && !Exception(i))
 					{
 						SetupCard(card);
 						Globe.roomCards.Add(card);
@@ -61,8 +58,8 @@ public class Coin : MonoBehaviour
 		}
 		else
 		{
-			GameObject card2 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("cardA"));
-			SetupCard(card2);
+			GameObject dummyCard = (GameObject)Instantiate(Resources.Load("cardA"));
+			SetupCard(dummyCard);
 		}
 		transform.Translate(-1000f, 0f, 0f);
 	}
@@ -83,45 +80,44 @@ public class Coin : MonoBehaviour
 		aCard.GetComponent<CardHandle>().driftY = driftY;
 		aCard.GetComponent<CardHandle>().radiusDrift = radiusDrift;
 		aCard.GetComponent<tk2dSprite>().color = new Color(aCard.GetComponent<tk2dSprite>().color.r, aCard.GetComponent<tk2dSprite>().color.g, aCard.GetComponent<tk2dSprite>().color.b, 1f);
-		aCard.transform.position = base.transform.position;
+		aCard.transform.position = transform.position;
 		aCard.transform.localScale = new Vector3(aCard.transform.localScale.x * 7f, aCard.transform.localScale.y * 7f, aCard.transform.localScale.z);
-		tk2dAnimatedSprite component = aCard.GetComponent<tk2dAnimatedSprite>();
-		string text = ChooseBubbleAnim();
-		if (component.GetClipByName(text) != null)
+		tk2dAnimatedSprite anim = aCard.GetComponent<tk2dAnimatedSprite>();
+		string bubbleClip = ChooseBubbleAnim();
+		if (anim.GetClipByName(bubbleClip) != null)
 		{
-			component.Play(text);
+			anim.Play(bubbleClip);
 		}
-		tk2dAnimatedSprite component2 = aCard.GetComponent<CardHandle>().myBorder.GetComponent<tk2dAnimatedSprite>();
-		string text2 = "bubbleBorder";
+		tk2dAnimatedSprite borderAnim = aCard.GetComponent<CardHandle>().myBorder.GetComponent<tk2dAnimatedSprite>();
+		string borderClip = "bubbleBorder";
 		if (Manage.currentCategory == 0 || Manage.currentCategory == 3)
 		{
-			text2 = text2 + "_" + Manage.currentCategory + "_" + UnityEngine.Random.Range(1, 3);
+			borderClip = borderClip + "_" + Manage.currentCategory + "_" + Random.Range(1, 3);
 		}
-		if (component2.GetClipByName(text2) != null)
+		if (borderAnim.GetClipByName(borderClip) != null)
 		{
-			component2.Play(text2);
+			borderAnim.Play(borderClip);
 		}
-		GameObject value = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("collectable_cardRadius"));
-		value.transform.position = aCard.transform.position;
-		value.transform.parent = aCard.transform;
-		value.transform.Translate(0f, 0f, -5f);
-		value.transform.localScale = new Vector3(radiusDrift, radiusDrift, 1f) * 0.27f;
-		float a = 0.03f;
+		GameObject radius = (GameObject)Instantiate(Resources.Load("collectable_cardRadius"));
+		radius.transform.position = aCard.transform.position;
+		radius.transform.parent = aCard.transform;
+		radius.transform.Translate(0f, 0f, -5f);
+		radius.transform.localScale = new Vector3(radiusDrift, radiusDrift, 1f) * 0.27f;
+		float alpha = 0.03f;
 		if (Manage.currentCategory == 0 || Manage.currentCategory == 3)
 		{
-			a = 0.1f;
+			alpha = 0.1f;
 		}
-		value.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, a);
-		aCard.GetComponent<CardHandle>().radiusIt = value;
+		radius.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, alpha);
+		aCard.GetComponent<CardHandle>().radiusIt = radius;
 	}
 
 	private string ChooseBubbleAnim()
 	{
-		string text = "bubble";
-		string text2 = "1";
+		string clipNumber = "1";
 		if (Manage.currentCategory == 3)
 		{
-			text2 = "3" + variation;
+			clipNumber = "3" + variation;
 			variation++;
 			if (variation > 5)
 			{
@@ -130,14 +126,14 @@ public class Coin : MonoBehaviour
 		}
 		if (Manage.currentCategory == 0)
 		{
-			text2 = "0" + variation;
+			clipNumber = "0" + variation;
 			variation++;
 			if (variation > 5)
 			{
 				variation = 1;
 			}
 		}
-		return text + text2;
+		return "bubble" + clipNumber;
 	}
 
 	private void Update()
