@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class Bubble : MonoBehaviour
@@ -15,9 +14,9 @@ public class Bubble : MonoBehaviour
 
 	private void NextBubble()
 	{
-		if (Mathf.Abs(base.transform.position.x) < 300f)
+		if (Mathf.Abs(transform.position.x) < 300f)
 		{
-			if (owner == "figure" && Globe.state == (double)1.5f)
+			if (owner == "figure" && Globe.state == 1.5f)
 			{
 				Globe.state = 1.6f;
 			}
@@ -25,7 +24,7 @@ public class Bubble : MonoBehaviour
 			{
 				Globe.state = 3f;
 			}
-			if (owner == "figure" && Globe.state == (double)3.5f)
+			if (owner == "figure" && Globe.state == 3.5f)
 			{
 				Globe.state = 3.6f;
 			}
@@ -40,10 +39,9 @@ public class Bubble : MonoBehaviour
 	{
 		if (theText != null)
 		{
-			foreach (Transform item in base.transform)
+			foreach (Transform item in transform)
 			{
-				Transform transform = item;
-				tk2dTextMesh component = transform.GetComponent<tk2dTextMesh>();
+				tk2dTextMesh textMesh = item.GetComponent<tk2dTextMesh>();
 				string text;
 				if (isFigure)
 				{
@@ -59,8 +57,8 @@ public class Bubble : MonoBehaviour
 					text = text.Replace("Your Dentist", "My Dentist");
 					text = ". . . " + text;
 				}
-				component.text = text;
-				component.Commit();
+				textMesh.text = text;
+				textMesh.Commit();
 			}
 		}
 	}

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -23,7 +22,7 @@ public class CardDummyCollect : MonoBehaviour
 			CardHandle.PublicCreateParticle("new_jumpBoost", 180, other.transform.position);
 			transform.Translate(-9999f, 9999f, 0f);
 			Globe.beep1.GetComponent<AudioSource>().volume -= 0.015f;
-			Globe.beep1.GetComponent<AudioSource>().pitch = 1f + (float)UnityEngine.Random.Range(0, 15) * 0.02f;
+			Globe.beep1.GetComponent<AudioSource>().pitch = 1f + Random.Range(0, 15) * 0.02f;
 			Globe.beep1.GetComponent<AudioSource>().Play();
 			StartCoroutine(DeleteMe(1f));
 		}
@@ -31,9 +30,9 @@ public class CardDummyCollect : MonoBehaviour
 
 	private void Update()
 	{
-		if (base.transform.position.y - 15f > player.transform.position.y)
+		if (transform.position.y - 15f > player.transform.position.y)
 		{
-			UnityEngine.Object.Destroy(gameObject);
+			Destroy(gameObject);
 		}
 		transform.Translate(0f, -0.01f * Time.deltaTime * 60f, 0f);
 	}
@@ -41,6 +40,6 @@ public class CardDummyCollect : MonoBehaviour
 	private IEnumerator DeleteMe(float waitTime)
 	{
 		yield return new WaitForSeconds(waitTime);
-		UnityEngine.Object.Destroy(gameObject);
+		Destroy(gameObject);
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class ConversationBubble : MonoBehaviour
@@ -27,12 +26,11 @@ public class ConversationBubble : MonoBehaviour
 
 	private void textChange(string newText)
 	{
-		foreach (Transform item in base.transform)
+		foreach (Transform item in transform)
 		{
-			Transform transform = item;
-			if (transform.name == "TextMesh")
+			if (item.name == "TextMesh")
 			{
-				textMesh = transform.GetComponent<tk2dTextMesh>();
+				textMesh = item.GetComponent<tk2dTextMesh>();
 				if (newText.Length < 25)
 				{
 					newText = newText.Replace("\n", string.Empty);
@@ -47,12 +45,12 @@ public class ConversationBubble : MonoBehaviour
 	{
 		if (MenuGui.menuGui < 0)
 		{
-			bool flag = false;
+			bool pressed = false;
 			if (Globe.SpaceKeyValue() || Input.GetButtonDown("Fire1"))
 			{
-				flag = true;
+				pressed = true;
 			}
-			if (flag && GetComponent<MeshRenderer>().enabled)
+			if (pressed && GetComponent<MeshRenderer>().enabled)
 			{
 				conversation.SayIt();
 			}
