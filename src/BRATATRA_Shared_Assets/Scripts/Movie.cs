@@ -112,13 +112,13 @@ public class Movie : MonoBehaviour {
 			countingIndex+=1;
 		}
 		int miscIndex=Globe.encounterCount-1;
-		bool yes=true;
+		bool keepLast=true;
 		if(Manage.online=="amazon"){
 			if(Globe.encounterList[miscIndex].examplePlayerDate==string.Empty || Globe.encounterList[miscIndex].examplePlayerDate==null){
-				yes=false;
+				keepLast=false;
 			}
 		}
-		if(!yes){
+		if(!keepLast){
 			print ("bad date when sorting very last figure: "+Globe.encounterList[miscIndex].myFigure);
 		}else{
 			triump.Add (Globe.encounterList[miscIndex]);
@@ -257,17 +257,17 @@ public class Movie : MonoBehaviour {
 	string Evaluation(){
 		string response=string.Empty;
 		int playerFeelingExpressed=encounterListEdited[encounterStepThrough].myFeeling;
-		EncounterObject boss=encounterListEdited[encounterStepThrough];
-		string thisEncountersStatementID=boss.uniqueID;//could just use this instead of encuonterStepThrough
-		string examplePlayerName=boss.examplePlayerName;
-		string examplePlayerDate=boss.examplePlayerDate;
+		EncounterObject encounter=encounterListEdited[encounterStepThrough];
+		string thisEncountersStatementID=encounter.uniqueID;//could just use this instead of encuonterStepThrough
+		string examplePlayerName=encounter.examplePlayerName;
+		string examplePlayerDate=encounter.examplePlayerDate;
 		int nameNumAtGoogleQuestion=1;
-		nameNumAtGoogleQuestion=boss.figureID;
+		nameNumAtGoogleQuestion=encounter.figureID;
 		int[] figureTypeTotal=new int[3];
 		int figureTotal=0;
 		if(Manage.online=="amazon"){
 		for (int i=0; i<figureTypeTotal.Length; i++){
-			figureTypeTotal[i]=boss.figureFeelingTypeTotals[i];
+			figureTypeTotal[i]=encounter.figureFeelingTypeTotals[i];
 			figureTotal+=figureTypeTotal[i];
 		}
 		}else{
@@ -292,10 +292,10 @@ public class Movie : MonoBehaviour {
 			}
 		}
 		
-		int num; //number of people who said this for this figure
-		if(Manage.online=="amazon"){num=boss.numberStatementToFigure;}else{
-			num=(int)(feelingTypeTotal/10);
-			if(feelingTypeTotal==2){num=(int)(feelingTypeTotal/110);}
+		int numThisStatement; //number of people who said this for this figure
+		if(Manage.online=="amazon"){numThisStatement=encounter.numberStatementToFigure;}else{
+			numThisStatement=(int)(feelingTypeTotal/10);
+			if(feelingTypeTotal==2){numThisStatement=(int)(feelingTypeTotal/110);}
 		}
 		string blurb=string.Empty;//extra about names for amazon with example people
 		if(examplePlayerName!="null" && examplePlayerName!=string.Empty && examplePlayerName!="none" && examplePlayerName!= " "  && Manage.online=="amazon"){blurb="\nOne of them was named "+examplePlayerName+".";}
@@ -305,15 +305,15 @@ public class Movie : MonoBehaviour {
 		
 		switch(encounterStepThrough){
 			case 0:
-				string gnag="case "+encounterStepThrough+". Num this statement to "+encounterListEdited[encounterStepThrough].myFigure+":"+num+" player expressed:"+playerFeelingExpressed+" total to that figure:"+figureTotal+" statement:"+boss.myResponse+" statmentID:"+boss.statementID;
-				Globe.UpdateTextReport(gnag);
-				response=num+" out of "+figureTotal+" people said that to "+encounterListEdited[encounterStepThrough].myFigure+"."+blurb;
+				string statementReport="case "+encounterStepThrough+". Num this statement to "+encounterListEdited[encounterStepThrough].myFigure+":"+numThisStatement+" player expressed:"+playerFeelingExpressed+" total to that figure:"+figureTotal+" statement:"+encounter.myResponse+" statmentID:"+encounter.statementID;
+				Globe.UpdateTextReport(statementReport);
+				response=numThisStatement+" out of "+figureTotal+" people said that to "+encounterListEdited[encounterStepThrough].myFigure+"."+blurb;
 			break;
 			case 3:
 			case 6:
 			case 9:
-				string gnoq="case "+encounterStepThrough+". Feeling -"+playerFeelingExpressed+"- this many times: "+feelingTypeTotal+" to "+encounterListEdited[encounterStepThrough].myFigure+". Figure total: "+figureTotal;
-				Globe.UpdateTextReport(gnoq);
+				string feelingReport="case "+encounterStepThrough+". Feeling -"+playerFeelingExpressed+"- this many times: "+feelingTypeTotal+" to "+encounterListEdited[encounterStepThrough].myFigure+". Figure total: "+figureTotal;
+				Globe.UpdateTextReport(feelingReport);
 				response=feelingTypeTotal+" out of "+figureTotal+" people said something "+WordForFeeling(playerFeelingExpressed,encounterListEdited[encounterStepThrough].myNum)+" to "+encounterListEdited[encounterStepThrough].myFigure+"."+blurb;
 			break;
 			case 1: case 4: case 7:
@@ -322,14 +322,14 @@ public class Movie : MonoBehaviour {
 				if(percentOfOthers>0.3){
 					howMany="Most people";
 				}
-				string godHelpMe="case "+encounterStepThrough+". Num of this feeling:"+feelingTypeTotal+". Total encounters for "+encounterListEdited[encounterStepThrough].myFigure+":"+figureTotal+" statement:"+boss.myResponse+" statmentID:"+boss.statementID;
-				Globe.UpdateTextReport(godHelpMe);
+				string feelingShareReport="case "+encounterStepThrough+". Num of this feeling:"+feelingTypeTotal+". Total encounters for "+encounterListEdited[encounterStepThrough].myFigure+":"+figureTotal+" statement:"+encounter.myResponse+" statmentID:"+encounter.statementID;
+				Globe.UpdateTextReport(feelingShareReport);
 				response=howMany+" said something "+word+" to "+encounterListEdited[encounterStepThrough].myFigure+".";
 				becareful=word;
 			break;
 			case 2: case 5: case 8:
 			
-			if(boss.myCategory==1 || boss.myCategory==2){
+			if(encounter.myCategory==1 || encounter.myCategory==2){
 				string howLong=this.TimeCompare(examplePlayerDate);
 				string howBad=string.Empty;
 				if(playerFeelingExpressed<2){
@@ -338,20 +338,20 @@ public class Movie : MonoBehaviour {
 					}
 				response=" also said something "+howBad+word+" to "+encounterListEdited[encounterStepThrough].myFigure+".";
 					string person="someone";
-					if(examplePlayerName!="null" && examplePlayerName!=string.Empty && examplePlayerName!="none" && num>0  && Manage.online=="amazon"){person="someone named "+examplePlayerName+" also";}
+					if(examplePlayerName!="null" && examplePlayerName!=string.Empty && examplePlayerName!="none" && numThisStatement>0  && Manage.online=="amazon"){person="someone named "+examplePlayerName+" also";}
 				response=howLong+person+response;
-				string gdFix="case "+encounterStepThrough+", ch 2,3. Player expressed to "+encounterListEdited[encounterStepThrough].myFigure+":"+word+" pastDate:"+examplePlayerDate+" curDate:"+DateTime.UtcNow.ToString().Substring(0,10)+" statement:"+boss.myResponse+" statmentID:"+boss.statementID;
-				Globe.UpdateTextReport(gdFix);
+				string dateReport="case "+encounterStepThrough+", ch 2,3. Player expressed to "+encounterListEdited[encounterStepThrough].myFigure+":"+word+" pastDate:"+examplePlayerDate+" curDate:"+DateTime.UtcNow.ToString().Substring(0,10)+" statement:"+encounter.myResponse+" statmentID:"+encounter.statementID;
+				Globe.UpdateTextReport(dateReport);
 				becareful=word;
 				
 			}else{
 				howMany="Not that many people";
-				float theirWords=(float)num/(float)figureTotal;
-				if(theirWords>0.3){
+				float percentSaidThat=(float)numThisStatement/(float)figureTotal;
+				if(percentSaidThat>0.3){
 					howMany="Many people";
 				}
-				string gosh="case "+encounterStepThrough+", ch 1,4. Num this statement to "+encounterListEdited[encounterStepThrough].myFigure+":"+num+" total to figure:"+figureTotal+" otherSaid:"+theirWords+" statement:"+boss.myResponse+" statmentID:"+boss.statementID;
-				Globe.UpdateTextReport(gosh);
+				string statementShareReport="case "+encounterStepThrough+", ch 1,4. Num this statement to "+encounterListEdited[encounterStepThrough].myFigure+":"+numThisStatement+" total to figure:"+figureTotal+" otherSaid:"+percentSaidThat+" statement:"+encounter.myResponse+" statmentID:"+encounter.statementID;
+				Globe.UpdateTextReport(statementShareReport);
 				response=howMany+" said that to "+encounterListEdited[encounterStepThrough].myFigure+".";
 			}
 			break;//as statement
@@ -370,13 +370,13 @@ public class Movie : MonoBehaviour {
 	}
 	
 	int DatePiece(string date, int start, int length){
-		int bu=0;
-		if(int.TryParse(date.Substring(start, length), out bu)){
-		Globe.UpdateTextReport("parse date works: "+bu);
+		int piece=0;
+		if(int.TryParse(date.Substring(start, length), out piece)){
+		Globe.UpdateTextReport("parse date works: "+piece);
 		}else{
-		Globe.UpdateTextReport("parse date fails: "+bu);
+		Globe.UpdateTextReport("parse date fails: "+piece);
 		}
-		return bu;
+		return piece;
 	
 	}
 	string TimeCompare(string examplePlayerDate){
@@ -431,16 +431,16 @@ public class Movie : MonoBehaviour {
 		//first spoke, second spoke, last, first book, second book (bad rainer), last book
 		switch(feelingType){
 			case 0:
-				int num=0;//number of people who said this for this figure
+				int numThisStatement=0;//number of people who said this for this figure
 				int figureTotal=3000;
 				if(isStateOfTheHeart){
-					num=50;
+					numThisStatement=50;
 					figureTotal=1100;
 				}
-				if(playerFeelingExpressed==2){num=5;}
+				if(playerFeelingExpressed==2){numThisStatement=5;}
 				string blurb=string.Empty;
 				if(encounterStepThrough==3){blurb=" One of them was named Joe.";}
-				response=UnityEngine.Random.Range(num+2, num+8)+" out of "+UnityEngine.Random.Range(figureTotal+55, figureTotal+200)+" people said that to "+encounterListEdited[encounterStepThrough].myFigure+"."+blurb;
+				response=UnityEngine.Random.Range(numThisStatement+2, numThisStatement+8)+" out of "+UnityEngine.Random.Range(figureTotal+55, figureTotal+200)+" people said that to "+encounterListEdited[encounterStepThrough].myFigure+"."+blurb;
 			break;
 			case 1:
 				string howMany="Not that many people";
@@ -451,11 +451,11 @@ public class Movie : MonoBehaviour {
 				response=howMany+" said that to "+encounterListEdited[encounterStepThrough].myFigure+".";//as statement
 			break;
 			case 2:
-				int intNum=encounterListEdited[encounterStepThrough].myNum;
+				int cardNum=encounterListEdited[encounterStepThrough].myNum;
 				string what="nice";
 				if(playerFeelingExpressed==1){
 					what="hateful";
-					if(intNum<4){what="unkind";}
+					if(cardNum<4){what="unkind";}
 					}
 				if(playerFeelingExpressed==2){what="wise";}
 				string another="Few people";
@@ -465,8 +465,8 @@ public class Movie : MonoBehaviour {
 				}
 				string howBad=string.Empty;
 				if(playerFeelingExpressed<2){
-					if(intNum>6){howBad="very ";}
-					if(intNum>9){howBad="extremely ";}
+					if(cardNum>6){howBad="very ";}
+					if(cardNum>9){howBad="extremely ";}
 				}
 				response=" said something "+howBad+what+" to "+encounterListEdited[encounterStepThrough].myFigure+".";
 				response=another+response;//have to make this temp data feminine
@@ -481,16 +481,16 @@ public class Movie : MonoBehaviour {
 	}
 	bool HandleMatch(){
 		bool isStateOfTheHeart=true;
-		int feelingType=encounterListEdited[encounterStepThrough].myCategory;
+		int category=encounterListEdited[encounterStepThrough].myCategory;
 		int playerFeelingExpressed=encounterListEdited[encounterStepThrough].myFeeling;
-		string playerSaid=encounterListEdited[encounterStepThrough].myFigure;
-		if(playerSaid.Contains("Jong-un") || playerSaid.Contains("Genghis") || playerSaid.Contains("Augusto") || playerSaid.Contains("Heston") || playerSaid.Contains("Himmler") || playerSaid.Contains("Mother") || playerSaid.Contains("Osama")|| playerSaid.Contains("Griffith")|| playerSaid.Contains("Riefenstahl")){
+		string figureName=encounterListEdited[encounterStepThrough].myFigure;
+		if(figureName.Contains("Jong-un") || figureName.Contains("Genghis") || figureName.Contains("Augusto") || figureName.Contains("Heston") || figureName.Contains("Himmler") || figureName.Contains("Mother") || figureName.Contains("Osama")|| figureName.Contains("Griffith")|| figureName.Contains("Riefenstahl")){
 			if(playerFeelingExpressed!=1){
 				isStateOfTheHeart=false;
 			}
 		}else if(playerFeelingExpressed==0){
 			isStateOfTheHeart= (Mathf.Floor(UnityEngine.Random.Range(1, 4))==1);
-			if(feelingType==3){//game over - assigned a statement, no positive matches
+			if(category==3){//game over - assigned a statement, no positive matches
 				isStateOfTheHeart= (Mathf.Floor(UnityEngine.Random.Range(1, 4))>1);
 			}
 		}else if(playerFeelingExpressed==1){
@@ -499,22 +499,22 @@ public class Movie : MonoBehaviour {
 		return isStateOfTheHeart;	
 	}
 	void FixGrammar(int encounterStepThrough){
-		string category=encounterListEdited[encounterStepThrough].myFigure;
-		category= category.Replace("Your ","Their ");
-		if(category.Contains("10 Years")){
-			category= category.Replace("You ","Themselves ");
+		string figureName=encounterListEdited[encounterStepThrough].myFigure;
+		figureName= figureName.Replace("Your ","Their ");
+		if(figureName.Contains("10 Years")){
+			figureName= figureName.Replace("You ","Themselves ");
 		}else{
-		category= category.Replace("You ","They ");
+		figureName= figureName.Replace("You ","They ");
 		}
-		category= category.Replace("Your Parents \nWhen They Were Your Age","Their Parents \nWhen They Were Their Age");
-		category= category.Replace("\n","");
-		encounterListEdited[encounterStepThrough].myFigure=category;
+		figureName= figureName.Replace("Your Parents \nWhen They Were Your Age","Their Parents \nWhen They Were Their Age");
+		figureName= figureName.Replace("\n","");
+		encounterListEdited[encounterStepThrough].myFigure=figureName;
 	}
-	string WordForFeeling(int playerFeelingExpressed, int num){
+	string WordForFeeling(int playerFeelingExpressed, int cardNum){
 		string what="nice";
 			if(playerFeelingExpressed==1){
 				what="hateful";
-				if(num<4){what="unkind";}
+				if(cardNum<4){what="unkind";}
 				}
 		if(playerFeelingExpressed==2){what="wise";}
 		return what;
