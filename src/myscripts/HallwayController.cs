@@ -47,7 +47,7 @@ public class HallwayController : MonoBehaviour {
 
 
 				int categ = Manage.currentCategory;
-				int num = Manage.levelRangeBegin[categ];
+				int roomNum = Manage.levelRangeBegin[categ];
 				string tenSign = string.Empty;
 				Manage.levelRangeBegin[categ]++;
 							
@@ -70,9 +70,9 @@ public class HallwayController : MonoBehaviour {
 					zTag = "z";
 				}
 				
-				string lvl = "room_" + tenSign + num + zTag;
+				string lvl = "room_" + tenSign + roomNum + zTag;
 				
-				CheckForEnoughJumpBoost(categ, num);
+				CheckForEnoughJumpBoost(categ, roomNum);
 				
 				
 				Manage.nextLevel = lvl;

@@ -33,10 +33,10 @@ public class IntertitleMaster : MonoBehaviour {
 		Manage.nextLevel = "nothing";
 		
 		
-		int num = Globe.cycle;
-		if (Globe.cycle > 17) num = 17;
-		string reply = myTitles[num];
-		float readTime = myTitles[num].Length * 0.1f;
+		int titleIndex = Globe.cycle;
+		if (Globe.cycle > 17) titleIndex = 17;
+		string reply = myTitles[titleIndex];
+		float readTime = myTitles[titleIndex].Length * 0.1f;
 		if (readTime < 1) readTime = 1;
 		
 		Globe.cycle++;

@@ -124,7 +124,7 @@ public class Manage : MonoBehaviour {
 			i = it * offset;
 		}while(figureList[chapt,i] == null);
 
-		for(int num = 0; num < additionsForChapter; num++) {
+		for(int added = 0; added < additionsForChapter; added++) {
 			DoorObject fig = null;
 
 			while(fig == null) {
@@ -333,7 +333,7 @@ public class Manage : MonoBehaviour {
 			}
 			if(!figuresInRoom[i].available && Globe.chapter < 4)
 			{
-				BoxCollider bCol = blockDoor.GetComponent<BoxCollider>() as BoxCollider;
+				BoxCollider bCol = blockDoor.GetComponent<BoxCollider>();
 				bCol.isTrigger = false;
 				door_full.GetComponent<DoorOpen>().onIt = false;
 				col = new Color(0.5f,0.5f,0.5f,1.0f);
@@ -349,14 +349,14 @@ public class Manage : MonoBehaviour {
 			{
 				wallframe.transform.Translate(-99999.0f,0.0f,0.0f);
 			}else{
-				GameObject picture = (wallframe.transform.Find("picture") as Transform).gameObject;
-				int num = cat+1;
+				GameObject picture = wallframe.transform.Find("picture").gameObject;
+				int catNum = cat+1;
 				string x = string.Empty;
 				if(i > 15)
 				{
 					x = "b";
 				}
-				string pictureName = "picture_"+num+"_"+figuresInRoom[i].figureSubGroupID+x;
+				string pictureName = "picture_"+catNum+"_"+figuresInRoom[i].figureSubGroupID+x;
 				if(picture.GetComponent<tk2dAnimatedSprite>().GetClipByName(pictureName) != null)
 				{
 					picture.GetComponent<tk2dAnimatedSprite>().Play(pictureName);

@@ -71,13 +71,13 @@ public class CreateLevel : MonoBehaviour
 			int xNum = weBar.GetComponent<WeBar>().xNum;
 			int yNum = weBar.GetComponent<WeBar>().yNum;
 			for (int j = -xNum; j < xNum; j++) {
-				float nextX = 0.01f;
+				float stepY = 0.01f;
 				for (int i = yNum - 5; i < yNum; i++) {
 					GameObject weOne = (GameObject)GameObject.Instantiate(Resources.Load("we_one" + Globe.gender));
 					weOne.transform.parent = weBar.transform;
 					float locx = 0.5f / xNum * j;
-					float locy = -i * nextX;
-					nextX -= 0.0002f;
+					float locy = -i * stepY;
+					stepY -= 0.0002f;
 					weOne.transform.localPosition = new Vector3(locx, locy, Random.Range(-2, 0) * 1f);
 					weOne.AddComponent<We>();
 					weOne.GetComponent<We>().InitIt();

@@ -475,25 +475,25 @@ public class Goal : MonoBehaviour
 		}
 
         if (myEnc != null) {
-			string ann = "Earlier, you said\nsomething ";
-			string and = string.Empty;
+			string intro = "Earlier, you said\nsomething ";
+			string very = string.Empty;
             if (myEnc.myNum > 6 && myEnc.myFeeling != 2) {
-				and = "very ";
+				very = "very ";
 			}
 
-			string ahe = "nice";
+			string feeling = "nice";
             if (myEnc.myFeeling == 1) {
-				ahe = "mean";
+				feeling = "mean";
 			}
 
             if (myEnc.myFeeling == 2) {
-				ahe = "wise";
+				feeling = "wise";
 			}
-			string ana = " to\n";
+			string to = " to\n";
 
-			string aba = myEnc.myFigure.Replace("\n", string.Empty);
-			string bwa = ".";
-			retStr = ann + and + ahe + ana + aba + bwa;
+			string figureName = myEnc.myFigure.Replace("\n", string.Empty);
+			string period = ".";
+			retStr = intro + very + feeling + to + figureName + period;
 		}
 		
 		return retStr;
@@ -531,17 +531,17 @@ public class Goal : MonoBehaviour
 
 	float FindFigureBubbleY()
 	{
-		float num = figure.GetComponent<tk2dAnimatedSprite>().GetBounds().extents.y * 12;
+		float bubbleY = figure.GetComponent<tk2dAnimatedSprite>().GetBounds().extents.y * 12;
 
 		if (Manage.currentFigureName.Contains("Rand")) {
-			num = 7.2f;
+			bubbleY = 7.2f;
 		}
 
         if (int.Parse(Manage.currentFigureSprite) > 252) {
-			num -= 5f;
+			bubbleY -= 5f;
 		}
 
-		return num;
+		return bubbleY;
 	}
 	void PlayerInventoryOpen()
 	{
