@@ -89,8 +89,7 @@ public class CardHandle : MonoBehaviour
         foreach (Transform child in transform)
         {
             tk2dTextMesh tm = child.GetComponent<tk2dTextMesh>();
-            string myString = string.Empty;
-            tm.text = myString + myText + " " + (myNum + 1);
+            tm.text = myText + " " + (myNum + 1);
             if (myFeeling == 2)
             {
                 tm.text = "Wisdom ";
@@ -259,8 +258,7 @@ public class CardHandle : MonoBehaviour
             if (child.name.Contains("Text"))
             {
                 tk2dTextMesh tm = child.GetComponent<tk2dTextMesh>();
-                string myString = string.Empty;
-                tm.text = myString + csCardHandle.myText + " " + (csCardHandle.myNum + 1) + extra;
+                tm.text = csCardHandle.myText + " " + (csCardHandle.myNum + 1) + extra;
                 tm.Commit();
             }
         }
@@ -394,7 +392,7 @@ public class CardHandle : MonoBehaviour
         inventory[2].GetComponent<CardHandle>().DiscardChoice(3, false);
 
         //move the new card to the discard spot
-        if (transform.gameObject.GetComponent<Scoot>() != (Scoot)null)
+        if (transform.gameObject.GetComponent<Scoot>() != null)
         {
             DestroyImmediate(GetComponent<Scoot>());
         }
@@ -420,7 +418,7 @@ public class CardHandle : MonoBehaviour
     {
         inventory[i] = transform.gameObject;
         myInventoryNum = i;
-        if (GetComponent<Scoot>() != (Scoot)null)
+        if (GetComponent<Scoot>() != null)
         {
             DestroyImmediate(GetComponent<Scoot>());
         }
@@ -465,7 +463,7 @@ public class CardHandle : MonoBehaviour
     {
         yield return new WaitForSeconds(waitTime);
 
-        if (readyFeeling[i].GetComponent<Scoot>() != (Scoot)null)
+        if (readyFeeling[i].GetComponent<Scoot>() != null)
         {
             DestroyImmediate(readyFeeling[i].GetComponent<Scoot>());
         }
@@ -569,11 +567,11 @@ public class CardHandle : MonoBehaviour
             aChoice = 2;
             GetComponent<BoxCollider>().enabled = false;
 
-            GameObject weBarPoint = GameObject.Find("we_bar");
+            GameObject weBar = GameObject.Find("we_bar");
             if (!Application.loadedLevelName.Contains("room_A"))
             {
                 transform.gameObject.AddComponent<Scoot>();
-                transform.gameObject.GetComponent<Scoot>().InitIt(weBarPoint.transform.position + new Vector3(0f, 1f, 0f), true, false, true, -0.3f, 1f, 0.1f);
+                transform.gameObject.GetComponent<Scoot>().InitIt(weBar.transform.position + new Vector3(0f, 1f, 0f), true, false, true, -0.3f, 1f, 0.1f);
             }
 
             foreach (Transform child in transform)

@@ -19,16 +19,16 @@ public class DoorChapter : MonoBehaviour {
 	void Start () {
 
 		string whatAction = "now";
-		GameObject textMeshSprite = ((Transform)(transform.Find ("TextMesh"))).gameObject;
+		GameObject textMeshSprite = transform.Find ("TextMesh").gameObject;
 		tk2dTextMesh textMeshBox = textMeshSprite.GetComponent<tk2dTextMesh>();
 
 		string onclickText = "The Next Step: \n";
 		string innerTextNow = "\nis right now.";
 		string endClick = "\nis over.";
-		GameObject bubbleMesh = ((Transform)(transform.Find ("bubble"))).gameObject;
+		GameObject bubbleMesh = transform.Find ("bubble").gameObject;
 		float move = 4.5f;
 
-		door_chapter = ((Transform)(transform.Find ("door_chapter"))).gameObject;
+		door_chapter = transform.Find ("door_chapter").gameObject;
 		anim = door_chapter.GetComponent<tk2dAnimatedSprite>();
 		player = GameObject.Find("anim");
 
@@ -85,21 +85,19 @@ public class DoorChapter : MonoBehaviour {
 				break;
 			case "future":
 				textMeshSprite.transform.Translate(9999,9999f,0.0f);
-				((Transform ) (transform.Find ("bubble"))).gameObject.transform.Translate (9999,9999.0f,0.0f);
+				transform.Find ("bubble").gameObject.transform.Translate (9999,9999.0f,0.0f);
 				break;
 		}
 		door_chapter.GetComponent<tk2dSprite>().color = thisColor;
-		((Transform ) (transform.Find ("door_chapterframe"))).gameObject.GetComponent<tk2dSprite>().color = thisColor;
+		transform.Find ("door_chapterframe").gameObject.GetComponent<tk2dSprite>().color = thisColor;
 		textMeshBox.Commit();
 	}
 
 	// Update is called once per frame
 	void Update () {
 		if (transform.position.x>-1000.0f && myChapter==Globe.chapter+1){
-			GameObject door = door_chapter;
-			GameObject guy = player;
-			float distX = door.transform.position.x-guy.transform.position.x;
-			float distY = guy.transform.position.y-door.transform.position.y;
+			float distX = door_chapter.transform.position.x-player.transform.position.x;
+			float distY = player.transform.position.y-door_chapter.transform.position.y;
 			float heightDif = PlatformerControllerJumping.height-Globe.heightCaps[Globe.chapter];
 			if (distX<11.5 && distY<5.0f && distY>-5.0f && anim.GetClipByName("doorOpenClose")!=null && doorReachFlag==false){
 				anim.Play("doorOpenClose");

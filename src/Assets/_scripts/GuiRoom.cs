@@ -119,9 +119,7 @@ public class GuiRoom : MonoBehaviour {
 					}
 				}
 				
-				string thisAnswer = AnswerForBlack(editAnswer);
-
-				string answer = thisAnswer;
+				string answer = AnswerForBlack(editAnswer);
 				
 				if (Manage.currentCategory > 1) {
 					answer = CardHandle.TenseFix(answer);
