@@ -183,7 +183,7 @@ public class MenuGui : MonoBehaviour
 				GUI.color = new Color (1, 1, 1, theAlpha);
 				GUI.Box (new Rect (0,0,Screen.width, Screen.height), string.Empty, menuBackData);
 				float theMod = 0;
-				menuData.fontSize = (int)(Screen.width/44);
+				menuData.fontSize = Screen.width/44;
 				float awayFromSide = 0.25f;
 				GUI.color = new Color (1, 1, 1, 1);
 				if (!Application.loadedLevelName.Contains("theEnd")) {
@@ -232,7 +232,7 @@ public class MenuGui : MonoBehaviour
 			GUI.BeginGroup (new Rect (0,0, Screen.width, Screen.height));
 				GUI.color = new Color (1, 1, 1, 0.7f);
 				GUI.Box (new Rect (0,0,Screen.width, Screen.height), string.Empty, menuBackData);
-				menuData.fontSize = (int)(Screen.width/44);
+				menuData.fontSize = Screen.width/44;
 				float awayFromSide = 0.25f;
 				GUI.color = new Color (1, 0.3f, 0.3f, 1);
 				GUI.Label (new Rect(Screen.width*awayFromSide,Screen.height*0.15f,Screen.width*0.5f,Screen.height*0.5f),"We need the internet. \nYou can try reconnecting now. \nOr you can press 'Q' to quit. \nOr you can check the local file, RRconfig.txt for options.",menuData);
@@ -240,7 +240,7 @@ public class MenuGui : MonoBehaviour
 			GUI.EndGroup();
 	    
 		} else if (menuGui == 3) {
-			menuEditionsData.fontSize = (int)(Screen.width/44);
+			menuEditionsData.fontSize = Screen.width/44;
 			GUI.BeginGroup (new Rect (0,0, Screen.width, Screen.height));
 				GUI.color = new Color (1, 1, 1, 1);
 				GUI.Box (new Rect (0,0,Screen.width, Screen.height), string.Empty, menuBackData);
@@ -270,7 +270,7 @@ public class MenuGui : MonoBehaviour
 					GUI.color = new Color (1, 0.3f, 0.3f, 1);
 				}
 				GUI.Label (new Rect(Screen.width*awayFromSide,Screen.height*(0.2f+(0.05f*theToggle)),Screen.width*0.5f,Screen.height*0.5f)," -Back to Main Menu (no change)",menuEditionsData);
-				menuEditionsData.fontSize = (int)(Screen.width/66);
+				menuEditionsData.fontSize = Screen.width/66;
 				GUI.color = new Color (1, 1, 1, 0.7f);
 				GUI.Label (new Rect(Screen.width*0.65f,Screen.height*0.7f,Screen.width*0.5f,Screen.height*0.5f),"Want to author your own? \n-contact the developer",menuEditionsData);
 			GUI.EndGroup();
@@ -278,7 +278,7 @@ public class MenuGui : MonoBehaviour
 			GUI.BeginGroup (new Rect (0,0, Screen.width, Screen.height));
 				GUI.color = new Color (1, 1, 1, 0.7f);
 				GUI.Box (new Rect (0,0,Screen.width, Screen.height), string.Empty, menuBackData);
-				menuData.fontSize = (int)(Screen.width/44);
+				menuData.fontSize = Screen.width/44;
 				float awayFromSide = 0.25f;
 				GUI.color = new Color (1, 0.3f, 0.3f, 1);
 				GUI.Label (new Rect(Screen.width*awayFromSide,Screen.height*0.15f,Screen.width*0.5f,Screen.height*0.5f),"This game will restart in a few seconds, \nif no one is playing. \nAny action will cancel this warning. \n(New players should start at the beginning.)",menuData);

@@ -53,10 +53,10 @@ public class Menu : MonoBehaviour {
 		textX.GetComponent<MeshRenderer>().enabled = false;
 		
 		int resState = 0;
-		int isFull = 0;
+		int windowedState = 0;
 		if(!Screen.fullScreen)
 		{
-			isFull = 2;
+			windowedState = 2;
 		}
 
 		if(cameraMenu.GetComponent<Camera>().depth > 0.0f)
@@ -102,7 +102,7 @@ public class Menu : MonoBehaviour {
 			}	
 		}
 
-		int which = resState + isFull;
+		int which = resState + windowedState;
 		resAnim.Play("text_res"+which);
 		
 		if(unpause) // Unpause.

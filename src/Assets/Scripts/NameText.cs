@@ -11,7 +11,7 @@ public class NameText : MonoBehaviour {
 		if (errorFlag || nameDone || MenuGui.menuGui >= 0) {
 			return;
 		}
-		string lastName = typedName;
+		string previousName = typedName;
 		foreach (char letter in Input.inputString) {
 			if (letter == '\b') {
 				if (typedName.Length > 0) {
@@ -24,7 +24,7 @@ public class NameText : MonoBehaviour {
 				typedName += letter;
 			}
 		}
-		if (typedName != lastName) {
+		if (typedName != previousName) {
 			tk2dTextMesh textMesh = GetComponent<tk2dTextMesh>();
 			textMesh.text = typedName;
 			textMesh.Commit();

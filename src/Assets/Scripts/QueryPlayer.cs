@@ -70,8 +70,8 @@ public class QueryPlayer : MonoBehaviour {
 		string DateCreated = playerObj["DateCreated"].Value;
 		
 		Globe.playerID = ID;
-		string h = "player returned: "+ID+" playerName:"+Name+" avatarSprite:"+AvatarSpriteID+" edition:"+EditionID+ " UniqueID:"+UniqueID+" Date:"+DateCreated;
-		Globe.UpdateTextReport(h);
+		string report = "player returned: "+ID+" playerName:"+Name+" avatarSprite:"+AvatarSpriteID+" edition:"+EditionID+ " UniqueID:"+UniqueID+" Date:"+DateCreated;
+		Globe.UpdateTextReport(report);
 		
 		Destroy (transform.gameObject);
 	}

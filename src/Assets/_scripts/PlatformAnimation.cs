@@ -92,8 +92,8 @@ public class PlatformAnimation : MonoBehaviour {
 		float red = GetComponent<tk2dSprite>().color.r;
 		float green = GetComponent<tk2dSprite>().color.g;
 		float blue = GetComponent<tk2dSprite>().color.b;
-		Color newColor1 = new Color(red,green,blue,alpha);
-		anim.GetComponent<tk2dSprite>().color = newColor1;
+		Color newColor = new Color(red,green,blue,alpha);
+		anim.GetComponent<tk2dSprite>().color = newColor;
 		
 		count--;
 		if (count > 0) {	

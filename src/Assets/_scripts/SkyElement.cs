@@ -10,8 +10,8 @@ public class SkyElement : MonoBehaviour {
 		float red = GetComponent<tk2dSprite>().color.r;
 		float green = GetComponent<tk2dSprite>().color.g;
 		float blue = GetComponent<tk2dSprite>().color.b;
-		Color newColor2 = new Color(red, green, blue, 0.1f);
-		GetComponent<tk2dSprite>().color = newColor2;
+		Color newColor = new Color(red, green, blue, 0.1f);
+		GetComponent<tk2dSprite>().color = newColor;
 	}
 	
 	// Update is called once per frame

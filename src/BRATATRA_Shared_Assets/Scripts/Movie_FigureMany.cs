@@ -26,7 +26,7 @@ public class Movie_FigureMany : MonoBehaviour {
 			for(int z=0; z<(int)deepCount; z+=1){
 				GameObject figure=(GameObject) Instantiate(Resources.Load("FigureZ"));
 				figure.transform.position=transform.position+new Vector3((y*580)+(xChange), 0, zDirection);
-				xChange+=700+(int)(Random.Range(-100, 100));
+				xChange+=700+Random.Range(-100, 100);
 				zDirection+=zChange;
 				figure.transform.localScale*=214;
 				figure.transform.parent=transform.parent;
