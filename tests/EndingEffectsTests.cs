@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// jobs 13 and 14: the ending movie, the credits and the end menu; job 15: the scene effects
+// The ending movie, the credits and the end menu; the scene effects
 public class EndingEffectsTests
 {
 	const string Last = "The Person Who is Never Coming Back";
@@ -142,7 +142,7 @@ public class EndingEffectsTests
 		Assert.Empty(Lines("[guitext] guiResponse: "));
 	}
 
-	// job 14: up and down move the red choice round; alternate edition, play again, quit
+	// Up and down move the red choice round; alternate edition, play again, quit
 	[Fact]
 	public void EndMenuChoosesAnEditionPlaysAgainOrQuits()
 	{
@@ -193,7 +193,7 @@ public class EndingEffectsTests
 		return Object.FindObjectsOfType<T>().Where(c => c.name == name).ToArray();
 	}
 
-	// job 15: the effects of a figure room, of room_Alast and those placed on a level
+	// The effects of a figure room, of room_Alast and those placed on a level
 	[Fact]
 	public void SceneEffectsDoTheirVisibleWork()
 	{

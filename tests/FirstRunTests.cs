@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// jobs 1 and 2 offline: the edition's data loads, the cards are dealt, the menu shows; a name is typed and the cards read
+// Offline: the edition's data loads, the cards are dealt, the menu shows; a name is typed and the cards read
 public class FirstRunTests
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// jobs 3 and 4: the main menu by keys, the pause menu by mouse; job 5: the cards level keeps, discards and moves on
+// The main menu by keys, the pause menu by mouse; the cards level keeps, discards and moves on
 public class MenuTests
 {
 	static MenuGui MainMenu()

@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
-// jobs 1 and 2 online, 11 and 12: the game's web requests go through HTTP_PROXY to the game server's stand-in
+// Online: the game's web requests go through HTTP_PROXY to the game server's stand-in
 public class OnlineTests
 {
 	// nothing listens on port 1: a proxy there fails every request at once

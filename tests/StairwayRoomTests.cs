@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// jobs 6-10: the chapter score, the stairway of doors, the intertitle, a room with a figure and the conversation rooms
+// The chapter score, the stairway of doors, the intertitle, a room with a figure and the conversation rooms
 public class StairwayRoomTests
 {
 	// a figure's door (there are two runs of packages: the nearer one)
@@ -59,7 +59,7 @@ public class StairwayRoomTests
 		Game.Wait(2);
 	}
 
-	// job 6: the chapter's count, then the stairs after the tally and load delays
+	// The chapter's count, then the stairs after the tally and load delays
 	[Fact]
 	public void CircleScoreShowsTheCountThenLoadsTheStairway()
 	{
@@ -76,7 +76,7 @@ public class StairwayRoomTests
 		Game.NoErrors();
 	}
 
-	// job 7: the doors labelled from the figure data open once the player has moved; a figure door leads through
+	// The doors labelled from the figure data open once the player has moved; a figure door leads through
 	// intertitleA; back on the stairs (after the room and the cards) its door is greyed and blocked
 	[Fact]
 	public void StairwayDoorsTakeTheirFigureAndATakenDoorIsGreyedAndBlocked()
@@ -99,7 +99,7 @@ public class StairwayRoomTests
 		Assert.Equal(2, Manage.currentFigureID);
 		Assert.False(Manage.figureList[0, 1].available);
 
-		// back on the stairs, where the cards level leads after the room (job 5)
+		// back on the stairs, where the cards level leads after the room
 		Engine.LoadLevel("stairway1");
 		Game.Wait(1);
 		GameObject taken = DoorOf(1);
@@ -112,7 +112,7 @@ public class StairwayRoomTests
 		Game.NoErrors();
 	}
 
-	// job 8: the cycle's title, then the chosen room after its reading time
+	// The cycle's title, then the chosen room after its reading time
 	[Fact]
 	public void IntertitleShowsTheTitleThenLoadsTheRoom()
 	{
@@ -127,7 +127,7 @@ public class StairwayRoomTests
 		Game.NoErrors();
 	}
 
-	// job 9: a chapter-1 figure's room: a collected card boosts the jump and is swallowed by the we-bar; the figure
+	// A chapter-1 figure's room: a collected card boosts the jump and is swallowed by the we-bar; the figure
 	// greets, hints and asks; the picked card is said, recorded, and shown on black to the figure; a key goes to cards
 	[Fact]
 	public void RoomWithAFigureTakesTheSaidCardAndGoesToTheCards()
@@ -165,7 +165,7 @@ public class StairwayRoomTests
 		Game.NoErrors();
 	}
 
-	// job 10: after a said card, the chapters on to a fall in a last-chapter room: room_A1's lines name the player
+	// After a said card, the chapters on to a fall in a last-chapter room: room_A1's lines name the player
 	// and sum up what was said, Space by Space, to the inventory; the card said there shows on black
 	[Fact]
 	public void ConversationRoomTalksOfThePastThenTakesTheCard()
