@@ -8,10 +8,10 @@ public class EndingEffectsTests
 	const string Last = "The Person Who is Never Coming Back";
 
 	// an encounter recorded as CardHandle.PlatformLevelCardChosen records it
-	static EncounterObject Say(int figureID, string figure, string sprite, int chapter, int feeling, int num)
+	static EncounterObject Say(int figureID, string figure, string sprite, int chapter, int feeling, int cardNum)
 	{
 		GameObject q = (GameObject)Object.Instantiate(Resources.Load("QueryGameObject"));
-		q.GetComponent<QueryLogPlayer>().PublicLogPlayerStart(figureID, figure, "What I said " + num, feeling, num, chapter, sprite, 1, chapter == 4 ? "room_Alast" : "room_1");
+		q.GetComponent<QueryLogPlayer>().PublicLogPlayerStart(figureID, figure, "What I said " + cardNum, feeling, cardNum, chapter, sprite, 1, chapter == 4 ? "room_Alast" : "room_1");
 		return Globe.encounterList[Globe.encounterCount - 1];
 	}
 
@@ -91,11 +91,11 @@ public class EndingEffectsTests
 	[InlineData(1, 1, 5, "Players tend to be nice, but you were often hateful.")]
 	[InlineData(2, 2, 5, "Players tend to be nice, but you were often wise.")]
 	[InlineData(0, 1, 2, "Most people said something unkind to CaptainBrand.")]
-	public void TheMovieSaysOnceWhatThePlayerTendedToSay(int first, int then, int num, string second)
+	public void TheMovieSaysOnceWhatThePlayerTendedToSay(int first, int then, int cardNum, string second)
 	{
 		Game.ToCards();
 		Say(2, "Your Boss", "2", 0, first, 1);
-		Say(12, "Captain\nBrand", "6", 1, then, num);
+		Say(12, "Captain\nBrand", "6", 1, then, cardNum);
 		Assert.Equal(second, Movie(2)[1]);
 	}
 

@@ -22,7 +22,7 @@ public class Menu : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		cameraMenu = GameObject.Find("Camera_Menu").GetComponent<Camera>();
-		cameraMenu.GetComponent<Camera>().depth = -100.0f;
+		cameraMenu.depth = -100.0f;
 
 		buttonQuit = GameObject.Find("Button_Quit");
 		buttonQuit.GetComponent<MeshRenderer>().enabled = false;
@@ -59,7 +59,7 @@ public class Menu : MonoBehaviour {
 			windowedState = 2;
 		}
 
-		if(cameraMenu.GetComponent<Camera>().depth > 0.0f)
+		if(cameraMenu.depth > 0.0f)
 		{
 
 			RaycastHit hit;
@@ -107,13 +107,13 @@ public class Menu : MonoBehaviour {
 		
 		if(unpause) // Unpause.
 		{
-			cameraMenu.GetComponent<Camera>().depth = -100.0f;
+			cameraMenu.depth = -100.0f;
 			Globe.pauseWorld = -1;
 		}
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 
-			cameraMenu.GetComponent<Camera>().depth *= -1.0f;
+			cameraMenu.depth *= -1.0f;
 			Globe.pauseWorld *= -1;
 		}
 	}

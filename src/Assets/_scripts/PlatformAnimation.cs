@@ -154,7 +154,7 @@ public class PlatformAnimation : MonoBehaviour {
 		if (Globe.state == 0 || Application.loadedLevelName == "stairway1") {
 			if (rememberDir != 0) {
 				if (rememberDir != direction) {
-					anim.GetComponent<tk2dAnimatedSprite>().FlipX();
+					anim.FlipX();
 				}	
 			}
 			
