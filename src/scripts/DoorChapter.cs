@@ -85,7 +85,7 @@ public class DoorChapter : MonoBehaviour {
 				break;
 			case "future":
 				textMeshSprite.transform.Translate(9999,9999f,0.0f);
-				transform.Find ("bubble").gameObject.transform.Translate (9999,9999.0f,0.0f);
+				bubbleMesh.transform.Translate (9999,9999.0f,0.0f);
 				break;
 		}
 		door_chapter.GetComponent<tk2dSprite>().color = thisColor;
